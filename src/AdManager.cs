@@ -183,14 +183,13 @@ public class AdManager : MonoBehaviour {
 				continue; 
 				
 			}else {
-				videoRewardList[i] = previousVideoRewardList[i - offset];
+				videoRewardList[i - offset] = previousVideoRewardList[i];
 			}
 		}
 		
 		videoRewardList[videoRewardList.Length - 1] = _providerShown;
 		
-		for(int i = 0; i < videoRewardInitialList.Length; i++) {
-			videoRewardList[i] = videoRewardInitialList[i];
+		for(int i = 0; i < videoRewardList.Length; i++) {
 			PlayerPrefs.SetInt("videoOrder_" + i,(int)videoRewardList[i]);
 		}
 		

@@ -1,0 +1,7 @@
+// PLACEHOLDER: replaced by the scene's owner.
+public static class CharacterSelectionScene
+{
+	public static void Build()
+	{
+	}
+}

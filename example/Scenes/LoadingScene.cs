@@ -1,0 +1,7 @@
+// PLACEHOLDER: replaced by the scene's owner.
+public static class LoadingScene
+{
+	public static void Build()
+	{
+	}
+}

@@ -1,0 +1,7 @@
+// PLACEHOLDER: replaced by the scene's owner.
+public static class MainScene
+{
+	public static void Build()
+	{
+	}
+}

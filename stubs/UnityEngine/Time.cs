@@ -1,0 +1,19 @@
+// Stand-in for the Unity engine: Time, advanced by Engine.Frame.
+namespace UnityEngine
+{
+	public static class Time
+	{
+		public static float deltaTime { get; internal set; }
+		public static float unscaledDeltaTime { get; internal set; }
+		public static float time { get; internal set; }
+		public static float timeScale { get; set; } = 1f;
+
+		internal static void Reset()
+		{
+			deltaTime = 0f;
+			unscaledDeltaTime = 0f;
+			time = 0f;
+			timeScale = 1f;
+		}
+	}
+}
