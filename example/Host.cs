@@ -5,6 +5,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Reflection.Emit;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Advertisements;
@@ -230,6 +231,17 @@ public static class Host
 		else if (!(old is string) && float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out real)) PlayerPrefs.SetFloat(key, real);
 		else PlayerPrefs.SetString(key, value);
 		PlayerPrefs.Save();
-		typeof(PlayerPrefsController).TypeInitializer.Invoke(null, null);
+		Reinitialize(typeof(PlayerPrefsController));
+	}
+
+	// Runs a class's static constructor again, as a fresh start would: reflection's Invoke of it
+	// runs it only the first time.
+	public static void Reinitialize(Type type)
+	{
+		DynamicMethod method = new DynamicMethod("Reinitialize", null, Type.EmptyTypes, type.Module, true);
+		ILGenerator il = method.GetILGenerator();
+		il.Emit(OpCodes.Call, type.TypeInitializer);
+		il.Emit(OpCodes.Ret);
+		((Action)method.CreateDelegate(typeof(Action)))();
 	}
 }

@@ -25,13 +25,13 @@ public class TestHost : IDisposable
 	public void Restart()
 	{
 		Engine.Reset();
-		foreach (Type type in new[] { typeof(PlayerControl).Assembly, typeof(LeanTween).Assembly }.SelectMany(a => a.GetTypes())
-			.Where(t => !t.IsGenericTypeDefinition && t.Namespace != "UnityEngine" && t.Namespace != "UnityEngine.UI" && t.Namespace != "UnityEngine.SceneManagement"))
-		{
-			foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Where(f => !f.IsLiteral && !f.IsInitOnly))
-				field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
-			if (type.TypeInitializer != null) type.TypeInitializer.Invoke(null, null);
-		}
+		Type[] types = new[] { typeof(PlayerControl).Assembly, typeof(LeanTween).Assembly }.SelectMany(a => a.GetTypes())
+			.Where(t => !t.IsGenericTypeDefinition && t.Namespace != "UnityEngine" && t.Namespace != "UnityEngine.UI" && t.Namespace != "UnityEngine.SceneManagement")
+			.OrderBy(t => t == typeof(PlayerPrefsController)).ToArray();
+		foreach (FieldInfo field in types.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)).Where(f => !f.IsLiteral && !f.IsInitOnly))
+			field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
+		foreach (Type type in types.Where(t => t.TypeInitializer != null))
+			Host.Reinitialize(type);
 		Host.Start(DataPath);
 	}
 

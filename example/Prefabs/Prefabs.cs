@@ -12,6 +12,7 @@ public static partial class Prefabs
 		RegisterCharacterSelection();
 		RegisterInside();
 		RegisterTutorial();
+		RegisterFinish();
 	}
 
 	static partial void RegisterStreet();
@@ -20,6 +21,7 @@ public static partial class Prefabs
 	static partial void RegisterCharacterSelection();
 	static partial void RegisterInside();
 	static partial void RegisterTutorial();
+	static partial void RegisterFinish();
 
 	// The street parts of a skin (blocks, corners, cars, the player), filled in by the street's prefabs
 	static partial void StreetSkin(SkinPackage skin);
