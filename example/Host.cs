@@ -220,15 +220,18 @@ public static class Host
 	//			SAVE
 	//***************************
 
-	// Changes a saved value, keeping its kind, and reloads the game's saved state from it
+	// Changes a saved value, keeping its kind, and reloads the game's saved state from it. A new
+	// whole number too large for an int (a time in ticks) is saved as text.
 	static void SetPref(string key, string value)
 	{
 		object old;
 		PlayerPrefs.Entries.TryGetValue(key, out old);
 		int number;
 		float real;
-		if (!(old is string) && !(old is float) && int.TryParse(value, out number)) PlayerPrefs.SetInt(key, number);
-		else if (!(old is string) && float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out real)) PlayerPrefs.SetFloat(key, real);
+		long whole;
+		bool text = old is string || (old == null && !int.TryParse(value, out number) && long.TryParse(value, out whole));
+		if (!text && !(old is float) && int.TryParse(value, out number)) PlayerPrefs.SetInt(key, number);
+		else if (!text && float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out real)) PlayerPrefs.SetFloat(key, real);
 		else PlayerPrefs.SetString(key, value);
 		PlayerPrefs.Save();
 		Reinitialize(typeof(PlayerPrefsController));

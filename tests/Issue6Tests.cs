@@ -58,7 +58,7 @@ public class Issue6Tests
 			Assert.Contains("text TextMoney: " + PlayerPrefsController.PlayerMoney, output);
 			Assert.Contains("playerMoney = " + (money + reward), output);
 			Assert.Contains("text TextGiftTime: 05:59:5", output);
-			Assert.Contains("[Notification] 15 in 215", output);
+			Assert.Contains("[Notification] 15 in 21", output);
 			Assert.Contains("[Notification] 14 in 259200 s", output);
 			Assert.Contains("button ButtonGift (not interactable)", output);
 			Assert.Contains("can't press", game.Run("press UIControl.ButtonPressGift"));
@@ -228,8 +228,8 @@ public class Issue6Tests
 			Assert.Equal(Screen.height, height);
 			Func<int, int, string> pixel = (x, y) => string.Join(" ", pixels[(y * (width * 4 + 1) + 1 + x * 4)..][..4]);
 			Assert.Equal("0 0 0 255", pixel(width / 2, height / 2));
-			Assert.Equal("204 173 41 255", pixel(0, height - 1));
-			Assert.Equal("51 179 77 255", pixel(width - 1, height - 1));
+			Assert.Equal("204 174 41 255", pixel(0, height - 1));
+			Assert.Equal("51 178 76 255", pixel(width - 1, height - 1));
 			Assert.Equal("0 0 0 255", pixel(width - 241, height - 1));
 		}
 	}

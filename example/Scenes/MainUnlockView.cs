@@ -1,8 +1,7 @@
 // The main menu's unlock view: the bus that brings the unlocked character along the street, the
 // place where it leaves him to walk to the sign, and the canvas with Play, Cancel and Another shot
-// for a character already owned. UnlockCharacterAnimation removes it all when nothing is unlocked.
+// for a character already owned. UnlockCharacterAnimation removes the canvas when nothing is unlocked.
 using UnityEngine;
-using UnityEngine.UI;
 
 public static class MainUnlockView
 {
