@@ -35,6 +35,8 @@ namespace UnityEngine
 
 		public void SetActive(bool value)
 		{
+			if(active == value)
+				return;
 			active = value;
 			Engine.RefreshTree(this);
 		}
