@@ -202,10 +202,13 @@ public static class Host
 	//			OUTPUT
 	//***************************
 
-	// The scene's name, each active Text, Slider and Button, and each playing AudioSource's clip
+	// The scene's name, the objects kept across loads, each active Text, Slider and Button, and each
+	// playing AudioSource's clip
 	static void Show(TextWriter output)
 	{
 		output.WriteLine("scene: " + UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+		output.WriteLine("kept: " + string.Join(", ", UnityEngine.Object.FindObjectsOfType<Transform>()
+			.Where(t => t.parent == null && t.gameObject.scene.name == "DontDestroyOnLoad").Select(t => t.gameObject.name)));
 		foreach (Text text in UnityEngine.Object.FindObjectsOfType<Text>().Where(t => t.enabled && t.gameObject.activeInHierarchy))
 			output.WriteLine("text " + text.gameObject.name + ": " + text.text);
 		foreach (Slider slider in UnityEngine.Object.FindObjectsOfType<Slider>().Where(s => s.gameObject.activeInHierarchy))

@@ -41,6 +41,12 @@ namespace UnityEngine
 			Engine.RefreshTree(this);
 		}
 
+		//Objects kept by DontDestroyOnLoad are in the "DontDestroyOnLoad" scene, as Unity shows them
+		public SceneManagement.Scene scene
+		{
+			get { return keepOnLoad ? new SceneManagement.Scene { sceneName = "DontDestroyOnLoad" } : SceneManagement.SceneManager.GetActiveScene(); }
+		}
+
 		public bool CompareTag(string tag)
 		{
 			return this.tag == tag;
