@@ -51,6 +51,31 @@ public static class Make
 		return button;
 	}
 
+	// The menus' sound effects (tag SfxController)
+	public static MainMenuSfxController SfxController()
+	{
+		GameObject go = Object("SfxController", null, "SfxController");
+		go.AddComponent<AudioSource>();
+		MainMenuSfxController sfx = go.AddComponent<MainMenuSfxController>();
+		sfx.sfx_button = Clip("sfx_button");
+		sfx.sfx_switchChara = Clip("sfx_switchChara");
+		sfx.sfx_unlockChara = Clip("sfx_unlockChara");
+		sfx.sfx_earnStar = Clip("sfx_earnStar");
+		sfx.sfx_collectCrystals = Clip("sfx_collectCrystals");
+		sfx.sfx_buyUpgrade = Clip("sfx_buyUpgrade");
+		return sfx;
+	}
+
+	// The scene's fader (tag FadeController) on a canvas of its own, or on the given one
+	public static FaderScenes Fader(GameObject canvas = null)
+	{
+		GameObject go = Object("Fader", canvas ?? Object("CanvasFader"), "FadeController");
+		go.AddComponent<Image>();
+		FaderScenes fader = go.AddComponent<FaderScenes>();
+		fader.isMusicPresent = true;
+		return fader;
+	}
+
 	public static AudioClip Clip(string name)
 	{
 		return new AudioClip { name = name };

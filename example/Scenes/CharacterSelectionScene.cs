@@ -12,17 +12,8 @@ public static class CharacterSelectionScene
 		//			SOUND AND FADE
 		//***************************
 
-		GameObject sfx = Make.Object("SfxController", null, "SfxController");
-		sfx.AddComponent<AudioSource>();
-		MainMenuSfxController sfxController = sfx.AddComponent<MainMenuSfxController>();
-		sfxController.sfx_button = Make.Clip("sfx_button");
-		sfxController.sfx_switchChara = Make.Clip("sfx_switchChara");
-		sfxController.sfx_unlockChara = Make.Clip("sfx_unlockChara");
-		sfxController.sfx_earnStar = Make.Clip("sfx_earnStar");
-
-		GameObject fader = Make.Object("FaderScenes", null, "FadeController");
-		fader.AddComponent<Image>();
-		fader.AddComponent<FaderScenes>().isMusicPresent = true;
+		Make.SfxController();
+		Make.Fader();
 
 		//***************************
 		//			CAMERA

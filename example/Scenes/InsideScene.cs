@@ -43,12 +43,7 @@ public static class InsideScene
 		//			SOUNDS
 		//***************************
 
-		GameObject sfxObject = Make.Object("SfxController", null, "SfxController");
-		sfxObject.AddComponent<AudioSource>();
-		MainMenuSfxController sfx = sfxObject.AddComponent<MainMenuSfxController>();
-		sfx.sfx_button = Make.Clip("sfx_button");
-		sfx.sfx_collectCrystals = Make.Clip("sfx_collectCrystals");
-		sfx.sfx_buyUpgrade = Make.Clip("sfx_buyUpgrade");
+		Make.SfxController();
 
 		GameObject music = Make.Object("InsideMusic");
 		music.AddComponent<AudioSource>().clip = Make.Clip("inside_song");
@@ -106,10 +101,7 @@ public static class InsideScene
 		//			FADER
 		//***************************
 
-		GameObject fader = Make.Object("Fader", canvas, "FadeController");
-		fader.AddComponent<Image>();
-		ui.faderScenes = fader.AddComponent<FaderScenes>();
-		ui.faderScenes.isMusicPresent = true;
+		ui.faderScenes = Make.Fader(canvas);
 	}
 
 	static GameObject UpgradeButton(GameObject canvas, string name, out Text price)

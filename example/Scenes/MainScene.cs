@@ -54,19 +54,8 @@ public static class MainScene
 		menu.buttonAchievements = MenuButton(canvas, "ButtonAchievements", "Achievements");
 
 		// Its own canvas, so it stays while the unlock view removes the menu's
-		GameObject fader = Make.Object("Fader", Make.Object("CanvasFader"), "FadeController");
-		fader.AddComponent<Image>();
-		fader.AddComponent<FaderScenes>().isMusicPresent = true;
-
-		GameObject sfx = Make.Object("SfxController", null, "SfxController");
-		sfx.AddComponent<AudioSource>();
-		MainMenuSfxController sfxController = sfx.AddComponent<MainMenuSfxController>();
-		sfxController.sfx_button = Make.Clip("sfx_button");
-		sfxController.sfx_switchChara = Make.Clip("sfx_switchChara");
-		sfxController.sfx_unlockChara = Make.Clip("sfx_unlockChara");
-		sfxController.sfx_earnStar = Make.Clip("sfx_earnStar");
-		sfxController.sfx_collectCrystals = Make.Clip("sfx_collectCrystals");
-		sfxController.sfx_buyUpgrade = Make.Clip("sfx_buyUpgrade");
+		Make.Fader();
+		Make.SfxController();
 
 		MainUnlockView.Build();
 	}

@@ -69,9 +69,7 @@ public static class StreetScene
 		// The event trigger of the full screen panel
 		Make.Object("TouchPanel").AddComponent<TouchPanel>().onPress = uiControl.SetScreenTouch;
 
-		GameObject fader = Make.Object("Fader", Make.Object("CanvasFader"), "FadeController");
-		fader.AddComponent<Image>();
-		fader.AddComponent<FaderScenes>().isMusicPresent = true;
+		Make.Fader();
 	}
 
 	// SoundControl's clips, by its sound ids, and the tic-tac on its own source
