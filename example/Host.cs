@@ -161,12 +161,12 @@ public static class Host
 	//			BUTTONS
 	//***************************
 
-	// A UI button: the public method of the first active component of that type. A wired button
-	// that is not interactable can't be pressed.
+	// A UI button: the public method of the first active component of that type. A button that is
+	// not shown or not interactable can't be pressed; one wired with an argument is found with it.
 	static void Press(string target, string argument, TextWriter output)
 	{
-		ButtonClick wired = ButtonClick.Find(target);
-		if (wired != null && !wired.Pressable())
+		ButtonClick wired = ButtonClick.Find(target + " " + argument) ?? ButtonClick.Find(target);
+		if (wired == null || !wired.Pressable())
 		{
 			output.WriteLine("can't press " + target);
 			return;
@@ -174,7 +174,7 @@ public static class Host
 		int dot = target.LastIndexOf('.');
 		string typeName = target.Substring(0, dot), methodName = target.Substring(dot + 1);
 		MonoBehaviour component = UnityEngine.Object.FindObjectsOfType<MonoBehaviour>()
-			.FirstOrDefault(c => c.GetType().Name == typeName && c.enabled && c.gameObject.activeInHierarchy);
+			.FirstOrDefault(c => c.GetType().Name == typeName && c.gameObject.activeInHierarchy);
 		if (component == null)
 		{
 			output.WriteLine("no active " + typeName);
@@ -209,7 +209,7 @@ public static class Host
 		output.WriteLine("scene: " + UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
 		output.WriteLine("kept: " + string.Join(", ", UnityEngine.Object.FindObjectsOfType<Transform>()
 			.Where(t => t.parent == null && t.gameObject.scene.name == "DontDestroyOnLoad").Select(t => t.gameObject.name)));
-		foreach (Text text in UnityEngine.Object.FindObjectsOfType<Text>().Where(t => t.enabled && t.gameObject.activeInHierarchy))
+		foreach (Text text in UnityEngine.Object.FindObjectsOfType<Text>().Where(t => t.gameObject.activeInHierarchy))
 			output.WriteLine("text " + text.gameObject.name + ": " + text.text);
 		foreach (Slider slider in UnityEngine.Object.FindObjectsOfType<Slider>().Where(s => s.gameObject.activeInHierarchy))
 			output.WriteLine("slider " + slider.gameObject.name + ": " + slider.value.ToString("0.##", CultureInfo.InvariantCulture));

@@ -5,7 +5,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
-// The OnClick target of a Button, as "Type.Method"
+// The OnClick target of a Button, as "Type.Method", with its argument if it has one ("Type.Method 2")
 public class ButtonClick : MonoBehaviour
 {
 	public string target;

@@ -11,7 +11,7 @@ public static class GameRules
 	//			PLAYER
 	//***************************
 
-	public const float PlayerVelocity = 10f;						//Forward speed of the player, units per second
+	public const float PlayerVelocity = 7.5f;						//Forward speed of the player, units per second (at this pace the tutorial's car step comes before its corner)
 	public const int PlayerInitialPapers = 5;						//Newspapers at the start of a run (the HUD shows up to 10)
 	public const float PlayerAnimationTime = 0.2f;					//Seconds of a lane change
 	public const float PlayerAnimationTilt = 15f;					//Degrees leaned on Z while changing lane
@@ -20,7 +20,7 @@ public static class GameRules
 	/// <summary>
 	/// Force given to a thrown paper: x to world X (negative is left, to the houses beside lane 0),
 	/// y to world Z. As a plain force over one 0.02 s step it gives a paper of mass 1 a speed of 12
-	/// to each side, a little over PlayerVelocity so it flies ahead of the player.
+	/// to each side, over PlayerVelocity so it flies ahead of the player.
 	/// </summary>
 	public static readonly Vector2 PaperVelocity = new Vector2(-600f, 600f);
 

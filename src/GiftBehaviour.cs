@@ -64,10 +64,11 @@ public class GiftBehaviour : MonoBehaviour {
 				}
 			}
 			else {
-				// While coins are still falling this waits; it then calls ShowBecauseGift on every
-				// later frame while the count stays zero.
+				// While coins are still falling this waits; then the box is done, so a later gift's
+				// box is not ended by it.
 				if (CoinsOnGround == 0) {
 					this.uiFinalControl.ShowBecauseGift();
+					Destroy(gameObject);
 				}
 			}
 		}

@@ -120,6 +120,7 @@ public class Issue3Tests
 			string output = game.Run("wait 2", "show");
 			Assert.Contains("[PlayGames] sign in (silent)", output);
 			Assert.Contains("button ButtonLeaderboard", output);
+			Assert.DoesNotContain("button ButtonSignIn", output);
 
 			output = game.Run("press MainMenuUI.ButtonSignOut", "wait 0.2", "press MainMenuUI.ButtonLeaderboard", "press MainMenuUI.ButtonAchievements", "show");
 			Assert.Contains("button ButtonSignIn", output);

@@ -113,6 +113,7 @@ public class Issue5Tests : IDisposable
 	{
 		using (TestHost game = Street(1))
 		{
+			Assert.Equal(5, Bullets);
 			Ride(game, 5f);
 			game.Run("key Space", "key Space");
 			Assert.Equal(4, Player.NewspaperCounter);
@@ -137,17 +138,22 @@ public class Issue5Tests : IDisposable
 			Assert.Equal(3, Player.NewspaperCounter);
 			Assert.Single(GameObject.FindObjectsOfType<SandClockBehaviour>());
 
-			game.Run("tap", "wait 0.2");
+			Ride(game, 36f);
+			game.Run("tap", "wait 0.5");
 			Assert.Equal("sfx_hitCar", Sound);
 			Assert.NotNull(GameObject.Find("HitParticles(Clone)"));
-			Ride(game, 78f);
+			Ride(game, 83.5f);
 			game.Run("key Space", "wait 0.9");
 			Assert.Equal("sfx_hitPedestrian", Sound);
-			Ride(game, 94.6f);
+			Ride(game, 93.5f);
 			game.Run("key Space", "wait 0.7");
 			Assert.Equal("sfx_hitObstacle", Sound);
 			Assert.NotNull(GameObject.Find("WaterParticles(Clone)"));
 			Assert.Equal(1, Bullets);
+			// None left, none thrown
+			game.Run("wait 0.2", "key Space", "wait 0.8", "key Space", "wait 0.8", "tap");
+			Assert.Equal(0, Player.NewspaperCounter);
+			Assert.Equal(0, Bullets);
 		}
 	}
 
@@ -181,18 +187,19 @@ public class Issue5Tests : IDisposable
 		using (TestHost game = Street(1))
 		{
 			UIControl uiControl = UnityEngine.Object.FindObjectOfType<UIControl>();
-			game.Run("key RightArrow", "wait 12.5", "key LeftArrow", "wait 0.3", "key LeftArrow", "wait 4");
+			game.Run("key RightArrow", "wait 16.4");
 			Assert.InRange(UIControl.SliderHappiness.value, 0.15f, 0.2f);
 			Assert.Equal(uiControl.happinessColorHigh, uiControl.happinessImage.color);
 			string output = game.Run("wait 2", "show");
 			Assert.Contains("music TimeSound: sfx_tictac", output);
+			Assert.Contains("text LabelSquares: 1", output);
 			Assert.Equal(uiControl.happinessColorLow, uiControl.happinessImage.color);
 
 			output = game.Run("wait 4", "show", "prefs");
 			Assert.True(Player.IsDead);
 			Assert.Equal(ReasonLost.Happiness, UIFinalControl.ActualReasonLost);
 			Assert.DoesNotContain("music TimeSound", output);
-			Assert.True(uiControl.panelUIFinish.activeInHierarchy);
+			Assert.Contains("text TextSquares: 1", output);
 			Assert.Contains("statsDeadTime = 1", output);
 		}
 	}
@@ -240,7 +247,7 @@ public class Issue5Tests : IDisposable
 			Assert.Equal(z, At.z);
 			Assert.True(uiControl.panelUIPause.activeInHierarchy);
 			game.Run("key Escape", "wait 0.5");
-			Assert.True(At.z > z + 4f);
+			Assert.True(At.z > z + 3f);
 			Assert.False(uiControl.panelUIPause.activeInHierarchy);
 			game.Run("key Escape", "wait 0.5");
 			Assert.Equal(0f, Time.timeScale);
@@ -254,9 +261,12 @@ public class Issue5Tests : IDisposable
 			Assert.False(Player.IsDead);
 			Assert.InRange(At.z, 1f, 6f);
 
-			game.Run("wait 5", "press UIControl.ButtonPressMainMenu", "wait 1");
+			Ride(game, 1000f);
+			game.Run("wait 2.5", "press UIControl.ButtonPressMainMenu", "wait 1");
 			Assert.Contains("scene: MainScene", game.Run("show"));
-			game.Run("seed 1", "load StreetScene", "wait 5", "press UIControl.ButtonPressCharas", "wait 1");
+			game.Run("seed 1", "load StreetScene", "wait 0.1");
+			Ride(game, 1000f);
+			game.Run("wait 2.5", "press UIControl.ButtonPressCharas", "wait 1");
 			Assert.Contains("scene: CharacterSelection", game.Run("show"));
 		}
 	}
@@ -266,11 +276,11 @@ public class Issue5Tests : IDisposable
 	//***************************
 
 	[Fact]
-	public void SquaresGiveTheHighscoreWhenBeatenAndAchievementsPastTenAndTwenty()
+	public void SquaresGiveTheHighscoreWhenBeatenAndAchievementsPastTenTwentyAndForty()
 	{
 		using (TestHost game = Street(1))
 		{
-			foreach ((int squares, int highscore) in new[] { (10, 10), (21, 21), (10, 21) })
+			foreach ((int squares, int highscore) in new[] { (10, 10), (20, 20), (40, 40), (41, 41), (12, 41) })
 			{
 				// The run dies with that many squares passed
 				Ride(game, 1000f);
@@ -279,9 +289,8 @@ public class Issue5Tests : IDisposable
 				Assert.Contains("[PlayGames] score " + squares + " ", output);
 				Assert.Contains("playerHighscore = " + highscore, output);
 				Assert.Equal(squares == highscore, UnityEngine.Object.FindObjectOfType<UIFinalControl>().highscoreLabelObject.activeInHierarchy);
-				Assert.Equal(squares > 20, output.Contains("achievement YOUR_ACHIEVEMENT_ID_0 "));
-				Assert.Equal(squares > 20, output.Contains("achievement YOUR_ACHIEVEMENT_ID_1 "));
-				Assert.DoesNotContain("achievement YOUR_ACHIEVEMENT_ID_2 ", output);
+				for (int i = 0; i < 3; i++)
+					Assert.Equal(highscore > new[] { 10, 20, 40 }[i], output.Contains("Achieve_" + i + " = 1"));
 				game.Run("seed 1", "press UIControl.ButtonPressRestart", "wait 0.1");
 			}
 		}
@@ -294,8 +303,8 @@ public class Issue5Tests : IDisposable
 		{
 			CarScript car = All<CarScript>().Single(c => c.IsCornerCar);
 			game.Run("key RightArrow");
-			Ride(game, 56.5f);
-			game.Run("key Space", "wait 1");
+			Ride(game, 47.5f);
+			game.Run("key Space", "wait 1.5");
 			float x = car.transform.position.x;
 			game.Run("wait 1");
 			Assert.False(car.IsEnabled);

@@ -4,7 +4,6 @@ using System;
 using System.Buffers.Binary;
 using System.IO;
 using System.IO.Compression;
-using ChartboostSDK;
 using UnityEngine;
 using Xunit;
 
@@ -12,6 +11,8 @@ public class Issue6Tests
 {
 	const string Play = "press MainMenuUI.ButtonPlay";
 	const string Restart = "press UIControl.ButtonPressRestart";
+	// The gift's timer an hour from now, as the save keeps it
+	static readonly string GiftLater = DateTime.Now.AddHours(1).Ticks.ToString();
 
 	// Starts a run with the commands given and plays it until the finish screen shows
 	static string Finish(TestHost game, params string[] commands)
@@ -62,6 +63,11 @@ public class Issue6Tests
 			Assert.Contains("[Notification] 14 in 259200 s", output);
 			Assert.Contains("button ButtonGift (not interactable)", output);
 			Assert.Contains("can't press", game.Run("press UIControl.ButtonPressGift"));
+
+			// Due again on the same screen: the new box pays as well
+			output = game.Run("pref timeGift 0", "wait 0.1", "press UIControl.ButtonPressGift", "wait 5", "show");
+			Assert.InRange(PlayerPrefsController.PlayerMoney - money - reward, GameRules.RewardGiftBase, GameRules.RewardGiftBase + GameRules.RewardGiftDecimalMultiplier * 10);
+			Assert.Contains("button ButtonGift (not interactable)", output);
 		}
 	}
 
@@ -74,9 +80,8 @@ public class Issue6Tests
 	[Fact]
 	public void FinishedVideoRainsCoinsAndPaysItsReward()
 	{
-		using (TestHost game = new TestHost("tutorialCompleted", "1", "characterThemes_1", "1", "playerMoney", "600"))
+		using (TestHost game = new TestHost("tutorialCompleted", "1", "timeGift", GiftLater, "characterThemes_1", "1", "playerMoney", "600"))
 		{
-			TimeStampManager.GiveGift(3600);
 			string output = Finish(game, "seed 2", "wait 1", Play);
 			Assert.Contains("button ButtonVideo", output);
 			Assert.DoesNotContain("button ButtonGift", output);
@@ -105,9 +110,8 @@ public class Issue6Tests
 	[InlineData("Failed")]
 	public void SkippedOrFailedVideoRestoresTheScreenWithoutReward(string result)
 	{
-		using (TestHost game = new TestHost("tutorialCompleted", "1", "characterThemes_1", "1"))
+		using (TestHost game = new TestHost("tutorialCompleted", "1", "timeGift", GiftLater, "characterThemes_1", "1"))
 		{
-			TimeStampManager.GiveGift(3600);
 			Finish(game, "seed 2", "wait 1", Play);
 			int money = PlayerPrefsController.PlayerMoney;
 
@@ -137,11 +141,9 @@ public class Issue6Tests
 			Assert.DoesNotContain("AdMob interstitial", output);
 			Assert.InRange(AdManager.InterstitialCounter, 4, 6);
 
-			// Chartboost has none left
-			Chartboost.setAutoCacheAds(false);
-			Chartboost.showInterstitial(CBLocation.Default);
+			// Chartboost has none while the ads fail
 			AdManager.InterstitialCounter = 1;
-			output = Finish(game, Restart) + game.Run("wait 1");
+			output = Finish(game, "ad Failed", Restart) + game.Run("wait 1");
 			Assert.Contains("[Ads] AdMob interstitial", output);
 			Assert.DoesNotContain("Chartboost interstitial", output);
 		}

@@ -76,9 +76,13 @@ public class Issue7Tests
 			Assert.Equal(1, Thrown());
 			Assert.Equal(5, TutorialScript.TutorialStepIndex);
 			Assert.Equal(0f, Time.timeScale);
+			Assert.True(car.IsEnabled && car.transform.position.z > Player().position.z);
 
-			game.Run("tap", "wait 1");
+			// The paper stops the corner's car before the player crosses its way
+			game.Run("tap", "wait 2");
 			Assert.Equal(2, Thrown());
+			Assert.False(car.IsEnabled);
+			Assert.True(Player().position.z > car.transform.position.z && !Player().GetComponent<PlayerControl>().IsDead);
 			Assert.Null(GameObject.FindWithTag("TutorialController"));
 			Assert.Equal(1f, Time.timeScale);
 			Assert.False(PlayerPrefsController.IsTutorial);

@@ -58,6 +58,8 @@ public class Issue8Tests
 
 			game.Run("drag 0 3000", "wait 2", "drag -3000 0", "wait 2");
 			Assert.Equal(new Vector3(-5f, start.y, -6f), view.position);
+			game.Run("drag 0 -3000", "wait 2", "drag 3000 0", "wait 2");
+			Assert.Equal(new Vector3(5f, start.y, 1.5f), view.position);
 
 			game.Run("pinch 200", "wait 1");
 			Assert.InRange(camera.orthographicSize, 1.5f, 2.9f);
@@ -96,6 +98,7 @@ public class Issue8Tests
 			Assert.Contains("button ButtonCancel", output);
 			Assert.DoesNotContain("button ButtonBack", output);
 			Assert.DoesNotContain("ButtonSalesDesk", output);
+			Assert.Contains("can't press", game.Run("press InsideViewUIController.ButtonUpgradeSelect 4"));
 			Assert.Contains("text PriceBathroom: 200", output);
 			Assert.Contains("text PriceStaffEntertainment: 500", output);
 			Assert.Equal(Color.white, Label("PriceBathroom").color);
@@ -109,6 +112,7 @@ public class Issue8Tests
 			output = game.Run("press InsideViewUIController.ButtonCancel", "show");
 			Assert.Contains("button ButtonBack", output);
 			Assert.Contains("button ButtonBuild", output);
+			Assert.Contains("button ButtonCollect", output);
 			Assert.DoesNotContain("ButtonBathroom", output);
 			Assert.DoesNotContain("TextUpgradeTitle", output);
 		}

@@ -56,7 +56,10 @@ public static partial class Prefabs
 		//***************************
 
 		UnlockBus = Make.Prefab("Bus");
-		UnlockBus.AddComponent<MeshRenderer>();
+
+		//***************************
+		//			MISSIONS
+		//***************************
 
 		// The icons of UIMissions, one per mission reason
 		string[] icons = { "UIwindow", "UImailbox", "UIdoor", "UIdevil", "UImilitary", "UIchocolatebar", "UIdonut", "UIammo", "UImobile", "UIicecube",
@@ -71,7 +74,6 @@ public static partial class Prefabs
 		GameObject coin = Make.Prefab(name);
 		coin.AddComponent<Rigidbody>();
 		coin.AddComponent<BoxCollider>().size = new Vector3(0.3f, 0.3f, 0.05f);
-		coin.AddComponent<MeshRenderer>();
 		return coin;
 	}
 }

@@ -1,7 +1,6 @@
 // The main menu's prefabs: the language panel that MainMenuUI loads, and the props, cars, rate
 // bubble and rain that MainScene's DynamicContent and SkyAnimation spawn where each prefab sits.
 using UnityEngine;
-using UnityEngine.UI;
 
 public static partial class Prefabs
 {
@@ -27,13 +26,11 @@ public static partial class Prefabs
 			flags[i] = Make.Button(canvas, "Flag_" + codes[i], "CanvasLanguage.SelectLanguage").gameObject.AddComponent<RectTransform>();
 			flags[i].anchoredPosition = new Vector2(-400f + (i % 5) * 200f, i < 5 ? 150f : -50f);
 		}
-		GameObject selector = Make.Object("FlagSelector", canvas);
-		selector.AddComponent<Image>();
 		Make.Text(Make.Button(canvas, "ButtonOk", "CanvasLanguage.ButtonOk").gameObject, "Label", "OK");
 
 		CanvasLanguage language = canvas.AddComponent<CanvasLanguage>();
 		language.flagsTransform = flags;
-		language.flagSelectorTransform = selector.AddComponent<RectTransform>();
+		language.flagSelectorTransform = Make.With<RectTransform>(canvas, "FlagSelector");
 
 		//***************************
 		//			STREET
@@ -46,6 +43,7 @@ public static partial class Prefabs
 
 		MenuBubbleRate = Make.Prefab("BubbleRate");
 		MenuBubbleRate.transform.position = new Vector3(0.5f, 2.5f, 0f);
+		Make.Text(MenuBubbleRate, "Label", "Rate us!");
 		MenuRain = Make.Prefab("Rain");
 		MenuRain.transform.position = new Vector3(0f, 10f, 0f);
 	}

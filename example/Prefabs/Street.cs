@@ -38,14 +38,16 @@ public static partial class Prefabs
 		CoinCatched = Popup("CoinCatched", CatchedItem.ItemType.Coin);
 		SquareCatched = Popup("SquareCatched", CatchedItem.ItemType.Cube);
 
-		blocks = new[] { Block("Block_0", -4f, 4f), Block("Block_1", 0f, -6f) };
+		// The tutorial's street is all Block_0, whose mailbox takes the paper of the tap step
+		blocks = new[] { Block("Block_0", -4f, 0f), Block("Block_1", 0f, -6f) };
 		edges = new[] { Make.Prefab("Edge") };
 		edges[0].AddComponent<EdgeBehaviour>();
 		cornersGreen = new[] { Corner("CornerGreen") };
 		cornersRed = new[] { Corner("CornerRed") };
 		cornersGreenSpecial = new[] { Corner("CornerGreenSpecial") };
 
-		cars = new[] { Car("Car_0", 10f), Car("Car_1", 12f) };
+		// Car_0 is the tutorial corner's: slower than the player, it is still crossing at the car step
+		cars = new[] { Car("Car_0", 6f), Car("Car_1", 12f) };
 		obstacles = new[] { Obstacle("Lamp", 3f), Obstacle("Hydrant", 1.2f) };
 		obstacles[1].AddComponent<HydrantBehaviour>().prefabWaterParticles = Make.Prefab("WaterParticles");
 		GameObject fight = Make.Prefab("FightParticles");

@@ -89,11 +89,11 @@ public static class InsideScene
 		Make.Button(ui.menuUpgrade, "ButtonBuy", "InsideViewUIController.ButtonUpgradeBuy");
 
 		// The world buttons over the upgrades, by the index ButtonUpgradeSelect takes
-		ui.buttonBathroom = UpgradeButton(canvas, "Bathroom", out ui.priceBathroom);
-		ui.buttonStaffDecoration = UpgradeButton(canvas, "StaffDecoration", out ui.priceStaffDecoration);
-		ui.buttonStaffEntertainment = UpgradeButton(canvas, "StaffEntertainment", out ui.priceStaffEntertainment);
-		ui.buttonSalesDecoration = UpgradeButton(canvas, "SalesDecoration", out ui.priceSalesDecoration);
-		ui.buttonSalesDesk = UpgradeButton(canvas, "SalesDesk", out ui.priceSalesDesk);
+		ui.buttonBathroom = UpgradeButton(canvas, "Bathroom", 0, out ui.priceBathroom);
+		ui.buttonStaffDecoration = UpgradeButton(canvas, "StaffDecoration", 1, out ui.priceStaffDecoration);
+		ui.buttonStaffEntertainment = UpgradeButton(canvas, "StaffEntertainment", 2, out ui.priceStaffEntertainment);
+		ui.buttonSalesDecoration = UpgradeButton(canvas, "SalesDecoration", 3, out ui.priceSalesDecoration);
+		ui.buttonSalesDesk = UpgradeButton(canvas, "SalesDesk", 4, out ui.priceSalesDesk);
 		ui.priceEnoughColor = Color.white;
 		ui.priceNotEnoughColor = Color.red;
 
@@ -104,9 +104,9 @@ public static class InsideScene
 		ui.faderScenes = Make.Fader(canvas);
 	}
 
-	static GameObject UpgradeButton(GameObject canvas, string name, out Text price)
+	static GameObject UpgradeButton(GameObject canvas, string name, int index, out Text price)
 	{
-		Button button = Make.Button(canvas, "Button" + name, "InsideViewUIController.ButtonUpgradeSelect");
+		Button button = Make.Button(canvas, "Button" + name, "InsideViewUIController.ButtonUpgradeSelect " + index);
 		button.gameObject.AddComponent<RectTransform>();
 		price = Make.Text(button.gameObject, "Price" + name);
 		return button.gameObject;

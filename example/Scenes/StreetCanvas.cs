@@ -28,8 +28,12 @@ public static class StreetCanvas
 		uiControl.happinessImage = Make.With<Image>(uiControl.sliderHappiness.gameObject, "Fill");
 		uiControl.happinessColorHigh = new Color(0.3f, 0.8f, 0.3f, 1f);
 		uiControl.happinessColorLow = new Color(0.9f, 0.2f, 0.2f, 1f);
+		// As many shown as the papers the player starts with
 		for (int i = 0; i < uiControl.imagePaperBullets.Length; i++)
+		{
 			uiControl.imagePaperBullets[i] = Make.With<Image>(panelGame, "PaperBullet_" + i).gameObject;
+			uiControl.imagePaperBullets[i].SetActive(i < GameRules.PlayerInitialPapers);
+		}
 		Make.Button(panelGame, "ButtonPause", "UIControl.ButtonPressPause");
 
 		// Shown where the panel sits, hidden by UIMissions above the screen
@@ -64,7 +68,6 @@ public static class StreetCanvas
 		uiFinalControl.textCrystals = Make.Text(panelGeneral.gameObject, "TextCrystals");
 		uiFinalControl.highscoreLabelObject = Make.Text(panelGeneral.gameObject, "LabelHighscore").gameObject;
 		uiFinalControl.starUnlockObject = Panel(panelGeneral.gameObject, "StarUnlock").gameObject;
-		uiFinalControl.starUnlockObject.AddComponent<Image>();
 		Make.Button(panelGeneral.gameObject, "ButtonRestart", "UIControl.ButtonPressRestart");
 		Make.Button(panelGeneral.gameObject, "ButtonMainMenu", "UIControl.ButtonPressMainMenu");
 		Make.Button(panelGeneral.gameObject, "ButtonCharacters", "UIControl.ButtonPressCharas");
@@ -79,18 +82,16 @@ public static class StreetCanvas
 		// The gift and the video share a place; the unlock button is on the other side
 		RectTransform panelGift = Panel(panelFinish, "PanelGift");
 		uiFinalControl.panelGift = panelGift;
-		Button buttonGift = Make.Button(panelGift.gameObject, "ButtonGift", "UIControl.ButtonPressGift");
-		uiFinalControl.buttonGift = buttonGift.gameObject;
-		uiFinalControl.buttonGiftComponent = buttonGift;
+		uiFinalControl.buttonGiftComponent = Make.Button(panelGift.gameObject, "ButtonGift", "UIControl.ButtonPressGift");
 		uiFinalControl.textGiftTime = Make.Text(panelGift.gameObject, "TextGiftTime");
 
 		RectTransform panelVideo = Panel(panelFinish, "PanelVideo");
 		uiFinalControl.panelVideo = panelVideo;
-		uiFinalControl.buttonVideo = Make.Button(panelVideo.gameObject, "ButtonVideo", "UIControl.ButtonPressShowRewardedVideo").gameObject;
+		Make.Button(panelVideo.gameObject, "ButtonVideo", "UIControl.ButtonPressShowRewardedVideo");
 
 		RectTransform panelNewCharacter = Panel(panelFinish, "PanelNewCharacter");
 		uiFinalControl.panelNewCharacter = panelNewCharacter;
-		uiFinalControl.buttonNewCharacter = Make.Button(panelNewCharacter.gameObject, "ButtonNewCharacter", "UIControl.ButtonPressUnlockChara").gameObject;
+		Make.Button(panelNewCharacter.gameObject, "ButtonNewCharacter", "UIControl.ButtonPressUnlockChara");
 
 		RectTransform panelPhoto = Panel(panelFinish, "PanelPhoto");
 		uiFinalControl.panelPhoto = panelPhoto;

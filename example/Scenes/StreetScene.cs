@@ -38,8 +38,8 @@ public static class StreetScene
 		//		GAME CONTROLLER
 		//***************************
 
-		// In the order their Awakes read each other: EventsControl before the canvas' UIMissions, which
-		// wakes when UIControl's Awake shows the HUD
+		// Awakes run in the order the components are added, as a script execution order would set them:
+		// EventsControl finds the skin before the canvas' UIMissions reads it
 		GameObject gameController = Make.Object("GameController", null, "GameController");
 		gameController.AddComponent<AudioSource>();
 		Sounds(gameController.AddComponent<SoundControl>(), gameController);

@@ -13,7 +13,7 @@ public static class LeanTween {
 	private static GameObject updater;						//Hidden object whose Update runs the tweens
 
 	private const float Back = 1.70158f;					//Overshoot of the back eases (about 10%)
-	private const float Elastic = 2f * Mathf.PI / 3f;		//Wobble of the elastic eases
+	private const float Elastic = 2f * MathF.PI / 3f;		//Wobble of the elastic eases
 
 
 	//***************************
@@ -200,9 +200,8 @@ public static class LeanTween {
 	}
 
 	private static LTDescr Add(GameObject gameObject, float time) {
-		// First use, or the updater went with everything else (Engine.Reset): start afresh
+		// First use, or the updater went with everything else (Engine.Reset)
 		if (updater == null) {
-			tweens.Clear();
 			updater = new GameObject("~LeanTween");
 			updater.AddComponent<LeanTweenUpdater>();
 			UnityEngine.Object.DontDestroyOnLoad(updater);
@@ -264,11 +263,11 @@ public static class LeanTween {
 		case LeanTweenType.easeOutCubic:
 			return 1f - (1f - t) * (1f - t) * (1f - t);
 		case LeanTweenType.easeInSine:
-			return 1f - Mathf.Cos(t * Mathf.PI / 2f);
+			return 1f - MathF.Cos(t * MathF.PI / 2f);
 		case LeanTweenType.easeOutSine:
-			return Mathf.Sin(t * Mathf.PI / 2f);
+			return MathF.Sin(t * MathF.PI / 2f);
 		case LeanTweenType.easeInOutSine:
-			return (1f - Mathf.Cos(t * Mathf.PI)) / 2f;
+			return (1f - MathF.Cos(t * MathF.PI)) / 2f;
 		case LeanTweenType.easeInBack:
 			return t * t * ((Back + 1f) * t - Back);
 		case LeanTweenType.easeOutBack:
@@ -281,9 +280,9 @@ public static class LeanTween {
 		case LeanTweenType.easeInOutBounce:
 			return t < 0.5f ? (1f - Bounce(1f - 2f * t)) / 2f : (1f + Bounce(2f * t - 1f)) / 2f;
 		case LeanTweenType.easeInElastic:
-			return t <= 0f || t >= 1f ? t : -Mathf.Pow(2f, 10f * t - 10f) * Mathf.Sin((10f * t - 10.75f) * Elastic);
+			return t <= 0f || t >= 1f ? t : -MathF.Pow(2f, 10f * t - 10f) * MathF.Sin((10f * t - 10.75f) * Elastic);
 		case LeanTweenType.easeOutElastic:
-			return t <= 0f || t >= 1f ? t : Mathf.Pow(2f, -10f * t) * Mathf.Sin((10f * t - 0.75f) * Elastic) + 1f;
+			return t <= 0f || t >= 1f ? t : MathF.Pow(2f, -10f * t) * MathF.Sin((10f * t - 0.75f) * Elastic) + 1f;
 		default:
 			return t;
 		}

@@ -1,5 +1,6 @@
-// Stand-in for the Chartboost SDK (ChartboostSDK.Chartboost, CBLocation): interstitials cached at once.
+// Stand-in for the Chartboost SDK (ChartboostSDK.Chartboost, CBLocation): interstitials cached at once, none while the host has the ads fail.
 using System;
+using UnityEngine.Advertisements;
 
 namespace ChartboostSDK {
 	public class CBLocation {
@@ -20,7 +21,8 @@ namespace ChartboostSDK {
 
 		public static void setAutoCacheAds(bool autoCacheAds) { Chartboost.autoCacheAds = autoCacheAds; }
 
-		public static bool hasInterstitial(CBLocation location) => cached;
+		//No fill while the ads fail (the host's `ad Failed`)
+		public static bool hasInterstitial(CBLocation location) => cached && Advertisement.NextResult != ShowResult.Failed;
 
 		//Auto-caching has the next one ready at once
 		public static void showInterstitial(CBLocation location) {

@@ -3,7 +3,8 @@ using System;
 using UnityEngine;
 
 public class GoogleAnalyticsV3 : MonoBehaviour {
-	public void LogEvent(string eventCategory, string eventAction, string eventLabel, long value) {
-		Console.WriteLine("[Analytics] " + eventCategory + " / " + eventAction + " / " + eventLabel + " / " + value);
+	//The label comes before the action, as AnalyticsController passes them
+	public void LogEvent(string eventCategory, string eventLabel, string eventAction, long value) {
+		Console.WriteLine("[Analytics] " + eventCategory + " / " + eventLabel + " / " + eventAction + " / " + value);
 	}
 }

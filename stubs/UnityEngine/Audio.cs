@@ -5,7 +5,7 @@ namespace UnityEngine
 	{
 	}
 
-	public class AudioSource : Behaviour
+	public class AudioSource : Component
 	{
 		public AudioClip clip;
 		public float volume = 1f;

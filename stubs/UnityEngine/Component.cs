@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Component, Behaviour and MonoBehaviour (scripts, their Invoke and print).
+// Stand-in for the Unity engine: Component and MonoBehaviour (scripts, their Invoke and print).
 namespace UnityEngine
 {
 	public class Component : Object
@@ -18,7 +18,6 @@ namespace UnityEngine
 		public string tag
 		{
 			get { return go.tag; }
-			set { go.tag = value; }
 		}
 
 		public override string name
@@ -43,23 +42,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class Behaviour : Component
-	{
-		internal bool isEnabled = true;
-
-		public bool enabled
-		{
-			get { return isEnabled; }
-			set
-			{
-				isEnabled = value;
-				if(this is MonoBehaviour behaviour)
-					Engine.Refresh(behaviour);
-			}
-		}
-	}
-
-	public class MonoBehaviour : Behaviour
+	public class MonoBehaviour : Component
 	{
 		internal bool awoken;			//Awake done
 		internal bool started;			//Start done

@@ -117,20 +117,19 @@ namespace UnityEngine
 			return scripts;
 		}
 
-		//Brings a script in line with its object's state: Awake once active, then OnEnable/OnDisable with enabled
+		//Brings a script in line with its object's state: Awake once active, then OnEnable/OnDisable with it
 		internal static void Refresh(MonoBehaviour script)
 		{
 			if(script.destroyed)
 				return;
-			if(!script.gameObject.activeInHierarchy || !script.isEnabled)
+			if(!script.gameObject.activeInHierarchy)
 			{
 				if(script.live)
 				{
 					script.live = false;
 					Call(script, "OnDisable");
 				}
-				if(script.awoken || !script.gameObject.activeInHierarchy)
-					return;
+				return;
 			}
 			if(waiting != null)
 			{
@@ -142,7 +141,7 @@ namespace UnityEngine
 				script.awoken = true;
 				Call(script, "Awake");
 			}
-			if(script.isEnabled && !script.live && !script.destroyed && script.gameObject.activeInHierarchy)
+			if(!script.live && !script.destroyed && script.gameObject.activeInHierarchy)
 			{
 				script.live = true;
 				Call(script, "OnEnable");

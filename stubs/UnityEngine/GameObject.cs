@@ -100,7 +100,7 @@ namespace UnityEngine
 			return found.ToArray();
 		}
 
-		//Lifecycle messages from physics (OnTriggerEnter, OnCollisionEnter) go to each script, enabled or not, as in Unity
+		//Messages from physics (OnTriggerEnter, OnCollisionEnter) go to each awoken script of the object
 		internal void SendLifecycle(string method, object arg)
 		{
 			foreach(Component component in components.ToArray())

@@ -30,11 +30,6 @@ namespace UnityEngine
 			return !(a == b);
 		}
 
-		public static implicit operator bool(Object o)
-		{
-			return !IsNull(o);
-		}
-
 		public override bool Equals(object other)
 		{
 			return other is Object o ? this == o : other == null && destroyed;
@@ -71,8 +66,6 @@ namespace UnityEngine
 			{
 				if(pair.Key is Component component)
 				{
-					if(component is Behaviour behaviour)
-						((Behaviour)pair.Value).isEnabled = behaviour.isEnabled;
 					foreach(FieldInfo field in CopiedFields(component.GetType()))
 						field.SetValue(pair.Value, Remap(field.GetValue(component), map));
 				}
@@ -124,7 +117,7 @@ namespace UnityEngine
 			if(!copiedFields.TryGetValue(type, out list))
 			{
 				list = new List<FieldInfo>();
-				for(Type t = type; t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component) && t != typeof(Transform); t = t.BaseType)
+				for(Type t = type; t != typeof(MonoBehaviour) && t != typeof(Component) && t != typeof(Transform); t = t.BaseType)
 				{
 					foreach(FieldInfo field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					{

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum RigidbodyConstraints { None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezePosition = 14, FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64, FreezeRotation = 112, FreezeAll = 126 }
+	public enum RigidbodyConstraints { None = 0 }
 
 	public class Rigidbody : Component
 	{
@@ -122,7 +122,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider;
-		public Vector3 point;
 		public float distance;
 
 		public Transform transform
@@ -285,7 +284,7 @@ namespace UnityEngine
 				if(near < 0f || near > far || near > maxDistance)
 					continue;
 				if(hitInfo.collider == null || near < hitInfo.distance)
-					hitInfo = new RaycastHit { collider = colliders[i], point = origin + d * near, distance = near };
+					hitInfo = new RaycastHit { collider = colliders[i], distance = near };
 			}
 			return hitInfo.collider != null;
 		}

@@ -10,7 +10,7 @@ namespace UnityEngine {
 		public static Quaternion identity => new Quaternion(0, 0, 0, 1);
 
 		public static Quaternion AngleAxis(float angle, Vector3 axis) {
-			float h = angle * Mathf.Deg2Rad * 0.5f, s = MathF.Sin(h);
+			float h = angle * (MathF.PI / 180f) * 0.5f, s = MathF.Sin(h);
 			Vector3 n = axis.normalized;
 			return new Quaternion(n.x * s, n.y * s, n.z * s, MathF.Cos(h));
 		}
@@ -29,10 +29,13 @@ namespace UnityEngine {
 				}
 				return new Vector3(Degrees(Math.Asin(sx)), Degrees(ey), Degrees(ez));
 			}
-			set { this = Euler(value); }
 		}
 
-		static float Degrees(double radians) => Mathf.Repeat((float)(radians * 180.0 / Math.PI), 360f);
+		// 0 to 360
+		static float Degrees(double radians) {
+			float d = (float)(radians * 180.0 / Math.PI);
+			return d - MathF.Floor(d / 360f) * 360f;
+		}
 
 		public static Quaternion LookRotation(Vector3 forward) => LookRotation(forward, Vector3.up);
 		public static Quaternion LookRotation(Vector3 forward, Vector3 upwards) {
@@ -60,25 +63,6 @@ namespace UnityEngine {
 		}
 
 		public static Quaternion Inverse(Quaternion q) => new Quaternion(-q.x, -q.y, -q.z, q.w);
-		public static float Dot(Quaternion a, Quaternion b) => a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
-		public static float Angle(Quaternion a, Quaternion b) => MathF.Acos(MathF.Min(MathF.Abs(Dot(a, b)), 1f)) * 2f * Mathf.Rad2Deg;
-
-		public static Quaternion Lerp(Quaternion a, Quaternion b, float t) {
-			t = Mathf.Clamp01(t);
-			float k = Dot(a, b) < 0f ? -t : t;
-			Quaternion q = new Quaternion(a.x * (1f - t) + b.x * k, a.y * (1f - t) + b.y * k, a.z * (1f - t) + b.z * k, a.w * (1f - t) + b.w * k);
-			float m = MathF.Sqrt(Dot(q, q));
-			return new Quaternion(q.x / m, q.y / m, q.z / m, q.w / m);
-		}
-
-		public static Quaternion Slerp(Quaternion a, Quaternion b, float t) {
-			t = Mathf.Clamp01(t);
-			float d = Dot(a, b), sign = 1f;
-			if (d < 0f) { d = -d; sign = -1f; }
-			if (d > 0.9995f) return Lerp(a, b, t);
-			float th = MathF.Acos(d), sa = MathF.Sin((1f - t) * th) / MathF.Sin(th), sb = sign * MathF.Sin(t * th) / MathF.Sin(th);
-			return new Quaternion(a.x * sa + b.x * sb, a.y * sa + b.y * sb, a.z * sa + b.z * sb, a.w * sa + b.w * sb);
-		}
 
 		public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(
 			a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
@@ -91,10 +75,5 @@ namespace UnityEngine {
 			Vector3 t = 2f * Vector3.Cross(u, v);
 			return v + q.w * t + Vector3.Cross(u, t);
 		}
-
-		public static bool operator ==(Quaternion a, Quaternion b) => Dot(a, b) > 0.999999f;
-		public static bool operator !=(Quaternion a, Quaternion b) => !(a == b);
-		public override bool Equals(object o) => o is Quaternion q && x == q.x && y == q.y && z == q.z && w == q.w;
-		public override int GetHashCode() => (x, y, z, w).GetHashCode();
 	}
 }

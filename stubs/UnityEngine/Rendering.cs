@@ -3,7 +3,7 @@ using System;
 
 namespace UnityEngine
 {
-	public class Camera : Behaviour
+	public class Camera : Component
 	{
 		public bool orthographic;
 		public float orthographicSize = 5f;
@@ -20,7 +20,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class Light : Behaviour
+	public class Light : Component
 	{
 		public Color color = new Color(1f, 1f, 1f, 1f);
 		public float intensity = 1f;

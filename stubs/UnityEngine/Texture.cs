@@ -6,7 +6,7 @@ using System.IO.Compression;
 using System.Text;
 
 namespace UnityEngine {
-	public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
+	public enum TextureFormat { RGB24 = 3, ARGB32 = 5 }
 
 	public class Texture : Object {
 		public int width { get; protected set; }
@@ -16,7 +16,6 @@ namespace UnityEngine {
 	public class Texture2D : Texture {
 		Color32[] pixels;
 
-		public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
 		public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain) {
 			this.width = width;
 			this.height = height;
@@ -44,12 +43,12 @@ namespace UnityEngine {
 		}
 
 		// Nothing is drawn, so the screen reads as black
-		public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps = true) {
+		public void ReadPixels(Rect source, int destX, int destY) {
 			for (int y = 0; y < (int)source.height; y++)
 				for (int x = 0; x < (int)source.width; x++) SetPixel(destX + x, destY + y, Color.black);
 		}
 
-		public void Apply(bool updateMipmaps = true, bool makeNoLongerReadable = false) { }
+		public void Apply() { }
 
 		// RGBA, 8 bits a channel; rows go top down (texture row 0 is the bottom)
 		public byte[] EncodeToPNG() {
@@ -100,9 +99,5 @@ namespace UnityEngine {
 
 	// A blank placeholder: no art is loaded
 	public class Sprite : Object {
-		public Texture2D texture { get; private set; }
-		public Rect rect { get; private set; }
-
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { texture = texture, rect = rect };
 	}
 }

@@ -70,11 +70,6 @@ namespace UnityEngine
 			return new Vector3(local.x / localScale.x, local.y / localScale.y, local.z / localScale.z);
 		}
 
-		public Vector3 TransformDirection(Vector3 direction)
-		{
-			return rotation * direction;
-		}
-
 		//***************************
 		//			HIERARCHY
 		//***************************
@@ -145,27 +140,15 @@ namespace UnityEngine
 		//			MOVE
 		//***************************
 
+		//In the object's own axes
 		public void Translate(Vector3 translation)
 		{
-			Translate(translation, Space.Self);
-		}
-
-		public void Translate(Vector3 translation, Space relativeTo)
-		{
-			position += relativeTo == Space.Self ? TransformDirection(translation) : translation;
+			position += rotation * translation;
 		}
 
 		public void Rotate(Vector3 eulers)
 		{
-			Rotate(eulers, Space.Self);
-		}
-
-		public void Rotate(Vector3 eulers, Space relativeTo)
-		{
-			if(relativeTo == Space.Self)
-				localRotation = localRotation * Quaternion.Euler(eulers);
-			else
-				rotation = Quaternion.Euler(eulers) * rotation;
+			localRotation = localRotation * Quaternion.Euler(eulers);
 		}
 
 		public void LookAt(Vector3 worldPosition)

@@ -3,51 +3,41 @@ using System;
 
 namespace UnityEngine.UI
 {
-	public class Graphic : Behaviour
+	public class Graphic : Component
 	{
 		public Color color = new Color(1f, 1f, 1f, 1f);
 		public bool raycastTarget = true;
 	}
 
-	public class MaskableGraphic : Graphic
-	{
-	}
-
-	public class Text : MaskableGraphic
+	public class Text : Graphic
 	{
 		public string text = "";
 	}
 
-	public class Image : MaskableGraphic
+	public class Image : Graphic
 	{
 		public Sprite sprite;
 	}
 
-	public class RawImage : MaskableGraphic
+	public class RawImage : Graphic
 	{
 		public Texture texture;
 	}
 
-	public class Selectable : Behaviour
+	public class Button : Component
 	{
 		public bool interactable = true;
 	}
 
-	public class Button : Selectable
+	public class Slider : Component
 	{
-	}
-
-	public class Slider : Selectable
-	{
-		public float minValue;
-		public float maxValue = 1f;
 		float m_Value;
 
-		//Kept between minValue and maxValue
+		//Kept within the default range, 0 to 1
 		public float value
 		{
 			get { return m_Value; }
-			set { m_Value = Math.Clamp(value, minValue, maxValue); }
+			set { m_Value = Math.Clamp(value, 0f, 1f); }
 		}
 	}
 }
