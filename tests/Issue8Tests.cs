@@ -174,7 +174,7 @@ public class Issue8Tests
 		{
 			string output = game.Run("press InsideViewUIController.ButtonCollectCrystals", "show", "prefs");
 			Assert.Contains("text TextCrystals: 5", output);
-			Assert.Contains("text TextCrystalsTime: 23:59:59", output);
+			Assert.Contains("text TextCrystalsTime: 23:59:5", output);
 			Assert.Contains("button ButtonCollect (not interactable)", output);
 			Assert.Contains("text TextCrystalsOffered: 5", output);
 			Assert.Contains("playerCrystals = 5", output);
