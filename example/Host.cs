@@ -110,10 +110,11 @@ public static class Host
 	//***************************
 
 	// One finger: touches at start, moves by delta over the given frames, and lifts. The scene's
-	// touch panel (its event trigger) hears the press and the release.
+	// touch panel (its event trigger) hears the press, and the release after the lifting frame,
+	// unless the fader covers it.
 	static void Touches(Vector2 start, Vector2 delta, int moves)
 	{
-		TouchPanel panel = UnityEngine.Object.FindObjectOfType<TouchPanel>();
+		TouchPanel panel = ScreenCover.Covering() ? null : UnityEngine.Object.FindObjectOfType<TouchPanel>();
 		if (panel != null) panel.onPress(true);
 		Vector2 position = start;
 		Finger(0, position, Vector2.zero, TouchPhase.Began);
@@ -122,8 +123,8 @@ public static class Host
 			position += delta / (moves - 1);
 			Finger(0, position, delta / (moves - 1), TouchPhase.Moved);
 		}
-		if (panel != null) panel.onPress(false);
 		Finger(0, position, Vector2.zero, TouchPhase.Ended);
+		if (panel != null) panel.onPress(false);
 	}
 
 	static void Finger(int id, Vector2 position, Vector2 delta, TouchPhase phase)
@@ -135,7 +136,7 @@ public static class Host
 	// Two fingers spread apart by distance (negative: pinch together) over five frames
 	static void Pinch(float distance)
 	{
-		TouchPanel panel = UnityEngine.Object.FindObjectOfType<TouchPanel>();
+		TouchPanel panel = ScreenCover.Covering() ? null : UnityEngine.Object.FindObjectOfType<TouchPanel>();
 		if (panel != null) panel.onPress(true);
 		Vector2 center = new Vector2(Screen.width / 2f, Screen.height / 2f);
 		float gap = 300f;
@@ -149,12 +150,12 @@ public static class Host
 				new Touch { fingerId = 1, position = center + new Vector2(half, 0f), deltaPosition = step, deltaTime = FrameTime, phase = phase });
 			Frames(1);
 		}
-		if (panel != null) panel.onPress(false);
 		float end = (gap + distance) / 2f;
 		Input.SimulateTouches(
 			new Touch { fingerId = 0, position = center - new Vector2(end, 0f), deltaTime = FrameTime, phase = TouchPhase.Ended },
 			new Touch { fingerId = 1, position = center + new Vector2(end, 0f), deltaTime = FrameTime, phase = TouchPhase.Ended });
 		Frames(1);
+		if (panel != null) panel.onPress(false);
 	}
 
 	//***************************

@@ -71,6 +71,7 @@ public static class Make
 	{
 		GameObject go = Object("Fader", canvas ?? Object("CanvasFader"), "FadeController");
 		go.AddComponent<Image>();
+		go.AddComponent<ScreenCover>();
 		FaderScenes fader = go.AddComponent<FaderScenes>();
 		fader.isMusicPresent = true;
 		return fader;

@@ -241,7 +241,7 @@ public class Issue5Tests : IDisposable
 		using (TestHost game = Street(1))
 		{
 			UIControl uiControl = UnityEngine.Object.FindObjectOfType<UIControl>();
-			game.Run("press UIControl.ButtonPressPause");
+			game.Run("wait 0.4", "press UIControl.ButtonPressPause");
 			float z = At.z;
 			game.Run("wait 1");
 			Assert.Equal(z, At.z);

@@ -17,13 +17,14 @@ public static partial class Prefabs
 		//			LANGUAGE
 		//***************************
 
-		// One flag a language, in the order of CanvasLanguage.ButtonOk's codes, in two rows of five
+		// One flag a language, in the order of CanvasLanguage.ButtonOk's codes, in two rows of five, each
+		// selecting its own number
 		GameObject canvas = Make.Resource("CanvasPrefabs/CanvasLanguage");
 		RectTransform[] flags = new RectTransform[10];
 		string[] codes = { "en", "ru", "es", "ca", "pt", "de", "fr", "it", "ja", "ko" };
 		for (int i = 0; i < flags.Length; i++)
 		{
-			flags[i] = Make.Button(canvas, "Flag_" + codes[i], "CanvasLanguage.SelectLanguage").gameObject.AddComponent<RectTransform>();
+			flags[i] = Make.Button(canvas, "Flag_" + codes[i], "CanvasLanguage.SelectLanguage " + i).gameObject.AddComponent<RectTransform>();
 			flags[i].anchoredPosition = new Vector2(-400f + (i % 5) * 200f, i < 5 ? 150f : -50f);
 		}
 		Make.Text(Make.Button(canvas, "ButtonOk", "CanvasLanguage.ButtonOk").gameObject, "Label", "OK");
