@@ -39,12 +39,12 @@ public static class PlayerPrefsController
 	//***************************
 
 	/// <summary>
-	/// One entry per Skin_&lt;n&gt; prefab, indexed by skinID. Their locks: 0 Default and owned from
-	/// the start, 1 Default (hired with money), 2 Stars, 3 Crystals.
+	/// One entry per Skin_&lt;n&gt; prefab, indexed by skinID: 37 characters, 0 Default and owned
+	/// from the start, the others hired with money (Default), stars or crystals.
 	/// </summary>
-	public static bool[] CharacterThemes = new bool[4];					//Unlocked
-	public static int[] CharacterObjective = new int[4];				//Mission progress
-	public static bool[] CharacterObjectiveComplete = new bool[4];		//Star earned
+	public static bool[] CharacterThemes = new bool[37];				//Unlocked
+	public static int[] CharacterObjective = new int[37];				//Mission progress
+	public static bool[] CharacterObjectiveComplete = new bool[37];		//Star earned
 
 	public const int CharacterPrice = 500;								//Money to hire a character
 

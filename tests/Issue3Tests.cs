@@ -33,6 +33,7 @@ public class Issue3Tests
 		}
 	}
 
+	// At 4, 12, 24 and 37 characters and stars; each reported once
 	[Fact]
 	public void AchievementsFollowCharactersAndStarsOnce()
 	{
@@ -40,15 +41,26 @@ public class Issue3Tests
 		{
 			Assert.DoesNotContain("[PlayGames] achievement", game.Run("wait 2"));
 		}
-		using (TestHost game = new TestHost(AllUnlocked.Concat(new[] { "characterObjectiveComplete_0", "1", "characterObjectiveComplete_1", "1",
-			"characterObjectiveComplete_2", "1", "characterObjectiveComplete_3", "1" }).ToArray()))
+		using (TestHost game = new TestHost(UnlockedWithStars(12)))
 		{
-			string output = game.Run("wait 2");
-			Assert.Equal(new[] { "YOUR_ACHIEVEMENT_ID_3", "YOUR_ACHIEVEMENT_ID_7" },
-				output.Split('\n').Where(l => l.StartsWith("[PlayGames] achievement")).Select(l => l.Split(' ')[2]));
+			Assert.Equal(new[] { 3, 4, 7, 8 }, Achievements(game.Run("wait 2")));
 			game.Restart();
-			Assert.DoesNotContain("[PlayGames] achievement", game.Run("wait 2"));
+			Assert.Empty(Achievements(game.Run("wait 2")));
+			game.Run(UnlockedWithStars(37).Chunk(2).Select(pref => "pref " + pref[0] + " " + pref[1]).ToArray());
+			game.Restart();
+			Assert.Equal(new[] { 5, 6, 9, 10 }, Achievements(game.Run("wait 2")));
 		}
+	}
+
+	// The prefs of the first characters, each unlocked with its star
+	static string[] UnlockedWithStars(int count)
+	{
+		return Enumerable.Range(0, count).SelectMany(n => new[] { "characterThemes_" + n, "1", "characterObjectiveComplete_" + n, "1" }).ToArray();
+	}
+
+	static int[] Achievements(string output)
+	{
+		return output.Split('\n').Where(l => l.StartsWith("[PlayGames] achievement")).Select(l => int.Parse(l.Split(' ')[2].Replace("YOUR_ACHIEVEMENT_ID_", ""))).ToArray();
 	}
 
 	// The bubble comes by chance on a load, only while unrated with four characters or more

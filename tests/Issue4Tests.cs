@@ -40,7 +40,7 @@ public class Issue4Tests
 			Assert.Equal(-4.4f, CameraX(), 3);
 			Assert.Contains("text TextMoney: 1,234", show);
 			Assert.Contains("text TextCrystals: 56", show);
-			Assert.Contains("text TextStarsTotal: 03 / 4", show);
+			Assert.Contains("text TextStarsTotal: 03 / 37", show);
 			// Its star is earned: the name shows, no mission
 			Assert.Contains("text TextName: Max", show);
 			Assert.DoesNotContain("TextObjective", show);
@@ -73,13 +73,16 @@ public class Issue4Tests
 			Assert.DoesNotContain("ButtonPlay", show);
 			Assert.Equal(0.1f, sam.position.y, 3);
 
-			show = game.Run("swipe -1000", "wait 2", "show");
-			Assert.Equal(-6.85f, CameraX(), 3);
+			show = game.Run("swipe -200", "wait 2", "show");
 			Assert.Contains("text TextAmount: x 10", show);
 			Assert.Contains("button ButtonUnlock (not interactable)", show);
 			Assert.Contains("can't press", game.Run("press CharacterSelectionController.UnlockWithStars"));
 
-			game.Run("swipe 1000", "wait 2");
+			// The far end: the last character, hired with money
+			show = game.Run("swipe -1000", "wait 2", "swipe -1000", "wait 2", "swipe -1000", "wait 2", "show");
+			Assert.Equal(-79.45f, CameraX(), 3);
+			Assert.Contains("text TextLocked: Hire someone new", show);
+			game.Run("swipe 1000", "wait 2", "swipe 1000", "wait 2", "swipe 1000", "wait 2");
 			Assert.Equal(0.25f, CameraX(), 3);
 		}
 	}
@@ -98,7 +101,7 @@ public class Issue4Tests
 			Assert.NotNull(GameObject.Find("Selector_2(Clone)"));
 			Assert.NotNull(GameObject.Find("FireworksParticles(Clone)"));
 
-			show = game.Run("swipe -1000", "wait 2", "press CharacterSelectionController.UnlockWithStars", "wait 2", "show");
+			show = game.Run("swipe -100", "wait 2", "press CharacterSelectionController.UnlockWithStars", "wait 2", "show");
 			Assert.Contains("text TextName: Nora", show);
 			Assert.Contains("text TextCrystals: 0", show);
 			string prefs = game.Run("prefs");
@@ -107,7 +110,7 @@ public class Issue4Tests
 			Assert.Contains("playerCrystals = 0", prefs);
 
 			game.Restart();
-			Assert.Contains("text TextName: Nora", game.Run("wait 1", "load CharacterSelection", "wait 1", "swipe -1000", "wait 2", "show"));
+			Assert.Contains("text TextName: Nora", game.Run("wait 1", "load CharacterSelection", "wait 1", "swipe -100", "wait 2", "show"));
 		}
 	}
 
@@ -119,14 +122,14 @@ public class Issue4Tests
 			Assert.DoesNotContain("Earned_Star", game.Run("wait 2"));
 			string output = game.Run("swipe -100", "wait 2", "show");
 			Assert.Contains("[Analytics] General / Characters_Stars / Earned_Star_1 / 1", output);
-			Assert.Contains("text TextStarsTotal: 01 / 4", output);
+			Assert.Contains("text TextStarsTotal: 01 / 37", output);
 			Assert.Equal(new Color(1f, 0.85f, 0.2f, 1f), Find("StarOff(Clone)").GetComponent<SpriteRenderer>().color);
 			Assert.Contains("characterObjectiveComplete_1 = 1", game.Run("prefs"));
 
 			game.Restart();
 			output = game.Run("wait 1", "load CharacterSelection", "wait 1", "swipe -100", "wait 2", "show");
 			Assert.DoesNotContain("Earned_Star", output);
-			Assert.Contains("text TextStarsTotal: 01 / 4", output);
+			Assert.Contains("text TextStarsTotal: 01 / 37", output);
 			Assert.NotNull(GameObject.Find("StarOn(Clone)"));
 		}
 	}

@@ -2,8 +2,10 @@
 // sharing the picture, each from the end of a run in StreetScene.
 using System;
 using System.Buffers.Binary;
+using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -13,6 +15,8 @@ public class Issue6Tests
 	const string Restart = "press UIControl.ButtonPressRestart";
 	// The gift's timer an hour from now, as the save keeps it
 	static readonly string GiftLater = DateTime.Now.AddHours(1).Ticks.ToString();
+	// The characters hired with money: 1, then every third from 6
+	static readonly int[] Hired = Enumerable.Range(1, 36).Where(n => n == 1 || n % 3 == 0).ToArray();
 
 	// Starts a run with the commands given and plays it until the finish screen shows
 	static string Finish(TestHost game, params string[] commands)
@@ -21,6 +25,12 @@ public class Issue6Tests
 		for (int i = 0; i < 40 && !Finished(); i++) output += game.Run("wait 1");
 		Assert.True(Finished());
 		return output + game.Run("show");
+	}
+
+	// The prefs that own these characters
+	static string[] Owned(IEnumerable<int> characters)
+	{
+		return characters.SelectMany(n => new[] { "characterThemes_" + n, "1" }).ToArray();
 	}
 
 	static bool Finished()
@@ -76,11 +86,11 @@ public class Issue6Tests
 	//***************************
 
 	// Offered with the gift's timer running and two characters; money alone unlocks no one when
-	// both characters hired with money are owned
+	// every character hired with money is owned
 	[Fact]
 	public void FinishedVideoRainsCoinsAndPaysItsReward()
 	{
-		using (TestHost game = new TestHost("tutorialCompleted", "1", "timeGift", GiftLater, "characterThemes_1", "1", "playerMoney", "600"))
+		using (TestHost game = new TestHost(new[] { "tutorialCompleted", "1", "timeGift", GiftLater, "playerMoney", "600" }.Concat(Owned(Hired)).ToArray()))
 		{
 			string output = Finish(game, "seed 2", "wait 1", Play);
 			Assert.Contains("button ButtonVideo", output);
@@ -171,7 +181,9 @@ public class Issue6Tests
 
 			output = game.Run("wait 8", "show", "prefs");
 			Assert.Contains("scene: CharacterSelection", output);
-			Assert.Contains("characterThemes_1 = 1", output);
+			int hired = Enumerable.Range(1, 36).Single(n => PlayerPrefsController.CharacterThemes[n]);
+			Assert.Contains(hired, Hired);
+			Assert.Contains("characterThemes_" + hired + " = 1", output);
 			Assert.Contains("playerMoney = " + (money - PlayerPrefsController.CharacterPrice), output);
 		}
 	}
@@ -181,7 +193,8 @@ public class Issue6Tests
 	[Fact]
 	public void UnlockingAnOwnedCharacterOffersPlayCancelAndAnotherShot()
 	{
-		using (TestHost game = new TestHost("tutorialCompleted", "1", "playerMoney", "1100", "characterThemes_2", "1", "playerSelected", "2"))
+		using (TestHost game = new TestHost(new[] { "tutorialCompleted", "1", "playerMoney", "1100", "characterThemes_2", "1", "playerSelected", "2" }
+			.Concat(Owned(Hired.SkipLast(1))).ToArray()))
 		{
 			Finish(game, "seed 2", "wait 1", Play);
 			int money = PlayerPrefsController.PlayerMoney;

@@ -60,7 +60,6 @@ public static partial class Prefabs
 			pedestrians[i].transform.rotation = Quaternion.Euler(0f, i % 2 == 0 ? 0f : 180f, 0f);
 		}
 		Eyes(pedestrians[1]);
-		pedestrians[3].GetComponent<PedestrianBehaviour>().isSpecialPedestrian = true;
 		Crossing(cornersGreenSpecial[0], fight);
 
 		player = Player();
@@ -114,7 +113,8 @@ public static partial class Prefabs
 		return corner;
 	}
 
-	// The special corner's pedestrian, crossing the street on its path
+	// The special corner's pedestrian, crossing the street on its path: the special character whom
+	// the HitMilitary, HitCandy and HitDevil missions count
 	static void Crossing(GameObject corner, GameObject fight)
 	{
 		GameObject walker = Make.Object("Pedestrian", corner, "Pedestrian");
@@ -123,7 +123,9 @@ public static partial class Prefabs
 		from.transform.localPosition = new Vector3(-7f, 0f, 3f);
 		GameObject to = Make.Object("PathRight", corner);
 		to.transform.localPosition = new Vector3(7f, 0f, 3f);
-		Pedestrian(walker, fight).walkingPathArray = new[] { from, to };
+		PedestrianBehaviour behaviour = Pedestrian(walker, fight);
+		behaviour.walkingPathArray = new[] { from, to };
+		behaviour.isSpecialPedestrian = true;
 	}
 
 	static GameObject Car(string name, float speed)
