@@ -17,8 +17,8 @@ public static partial class Prefabs
 		//			LANGUAGE
 		//***************************
 
-		// One flag a language, in the order of CanvasLanguage.ButtonOk's codes, in two rows of five, each
-		// selecting its own number
+		// One flag a language, in the order of CanvasLanguage.ButtonOk's codes, in two rows of five,
+		// each selecting its own number
 		GameObject canvas = Make.Resource("CanvasPrefabs/CanvasLanguage");
 		RectTransform[] flags = new RectTransform[10];
 		string[] codes = { "en", "ru", "es", "ca", "pt", "de", "fr", "it", "ja", "ko" };
