@@ -48,10 +48,10 @@ public class CatchedItem : MonoBehaviour
             {
                 isGoingPocket = true;
 
-                if (whichItem == ItemType.Coin || whichItem == ItemType.Cube || whichItem == ItemType.Default)
+                if (whichItem == ItemType.Coin || whichItem == ItemType.Cube || whichItem == ItemType.Paper || whichItem == ItemType.Default)
                 {
-                    // Coins, cubes and default items fly to the top-left of the screen. Happiness
-                    // items fly to the bottom-left.
+                    // Coins, cubes, papers and default items fly to the top-left of the screen.
+                    // Happiness items fly to the bottom-left.
                     positionFinal = cameraMain.ScreenToWorldPoint(new Vector3(Screen.width * 0.1f, Screen.height * 1f, cameraMain.nearClipPlane));
                 }
                 else if (whichItem == ItemType.HappinessGood || whichItem == ItemType.HappinessBad)

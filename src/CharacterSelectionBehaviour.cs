@@ -217,11 +217,10 @@ public class CharacterSelectionBehaviour : MonoBehaviour {
 				LeanTween.scale(this.starsArray[i], new Vector3(0.3f, 0.3f, 0.3f), this.moveSelectedTime);
 				
 				// wasSelected is never cleared, so after the first Select every later Select
-				// restarts this colour tween while the mission is still being completed.
-				if(this.missionBeingCompleted && this.wasSelected) {
+				// restarts this colour tween while the mission is still being completed. It runs
+				// once, on the first star, so the star is earned and saved once.
+				if(this.missionBeingCompleted && this.wasSelected && i == 0) {
 					this.sfxController.PlaySfx(3);
-					// The colour tween always targets the first star, whatever the loop index, and
-					// is started once per star in the list.
 					SpriteRenderer starRenderer = this.starsArray[0].GetComponent<SpriteRenderer>();
 					LeanTween.value(this.starsArray[0], starRenderer.color, this.colorStarOn, 1.5f).setOnComplete(this.CompletedStarUnlock).setEase(LeanTweenType.easeOutBounce).setOnUpdate((Color val) => { starRenderer.color = val; });
 				}

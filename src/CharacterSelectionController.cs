@@ -221,6 +221,7 @@ public class CharacterSelectionController : MonoBehaviour {
 		// ready. The unlocking flag is cleared so it applies once.
 		if(DynamicContent.IsUnlocking) {
 			
+			previousSelected = DynamicContent.UnlockingCharacter;
 			this.charasProfile[DynamicContent.UnlockingCharacter].Select();
 			this.characterSelectionUI.SelectedChara(this.charasProfile[DynamicContent.UnlockingCharacter]);
 			DynamicContent.IsUnlocking = false;
@@ -228,6 +229,7 @@ public class CharacterSelectionController : MonoBehaviour {
 		}
 		else {
 			
+			previousSelected = PlayerPrefsController.PlayerSelected;
 			this.charasProfile[PlayerPrefsController.PlayerSelected].Select();
 			this.characterSelectionUI.SelectedChara(this.charasProfile[PlayerPrefsController.PlayerSelected]);
 			

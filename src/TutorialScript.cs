@@ -131,6 +131,7 @@ public class TutorialScript : MonoBehaviour {
 		LeanTween.cancel(this.timeSliderObject);
 		LeanTween.cancel(this.paperObject);
 		LeanTween.cancel(this.mailboxObject);
+		LeanTween.cancel(this.imageMailboxHit.gameObject);
 		LeanTween.cancel(this.sandclockObject);
 		LeanTween.cancel(this.smileObject);
 		this.handObject.SetActive(false);

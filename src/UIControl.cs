@@ -278,6 +278,7 @@ public class UIControl : MonoBehaviour {
 	public void ButtonPressSharePic(){
 		soundControl.PlaySFX(20);
 		analyticsController.Send_SharePic();
+		Destroy(eventsControl.ScreenModifiedImage);
 		eventsControl.ScreenModifiedImage = new Texture2D(eventsControl.ScreenImage.width, eventsControl.ScreenImage.height,TextureFormat.ARGB32,false);
 		
 		Vector2 positionLogo = new Vector2(eventsControl.ScreenModifiedImage.width-eventsControl.screenAdditionShareGPLogo.width,0);
@@ -287,6 +288,7 @@ public class UIControl : MonoBehaviour {
 				// Premultiplied "over" blend: out = overlay*a + screen*(1-a); e.g. a=0.25 keeps
 				// 75% of the screenshot pixel.
 				Color colorScreen = eventsControl.screenAdditionShareGPLogo.GetPixel(j,i)*eventsControl.screenAdditionShareGPLogo.GetPixel(j,i).a;
+				colorScreen.a = eventsControl.screenAdditionShareGPLogo.GetPixel(j,i).a;
 				Color colorGameScreenShot = eventsControl.ScreenModifiedImage.GetPixel(j+(int)positionLogo.x,i+(int)positionLogo.y)*(1-colorScreen.a);
 				eventsControl.ScreenModifiedImage.SetPixel(j+(int)positionLogo.x,i+(int)positionLogo.y,colorGameScreenShot + colorScreen);
 			}
@@ -296,6 +298,7 @@ public class UIControl : MonoBehaviour {
 		for(int i=0;i<eventsControl.screenAdditionShareTitle.height;i++){
 			for(int j=0;j<eventsControl.screenAdditionShareTitle.width;j++){
 				Color colorScreen = eventsControl.screenAdditionShareTitle.GetPixel(j,i)*eventsControl.screenAdditionShareTitle.GetPixel(j,i).a;
+				colorScreen.a = eventsControl.screenAdditionShareTitle.GetPixel(j,i).a;
 				Color colorGameScreenShot = eventsControl.ScreenModifiedImage.GetPixel(j+(int)positionTitle.x,i+(int)positionTitle.y)*(1-colorScreen.a);
 				eventsControl.ScreenModifiedImage.SetPixel(j+(int)positionTitle.x,i+(int)positionTitle.y,colorGameScreenShot + colorScreen);
 			}

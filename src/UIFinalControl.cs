@@ -154,7 +154,7 @@ public class UIFinalControl : MonoBehaviour {
 			PlayerPrefsController.PlayerHighscore = EventsControl.PlayerSquares;
 			highscoreLabelObject.SetActive(true);
 			LeanTween.scale(highscoreLabelObject,new Vector3(1.2f,1.2f),.5f).setLoopPingPong().setEase(LeanTweenType.easeInOutSine);
-		}else{
+		}else if(_showingFirstTime){
 			highscoreLabelObject.SetActive(false);
 		}
 		
@@ -231,7 +231,8 @@ public class UIFinalControl : MonoBehaviour {
 		if(showStarUnlock){
 			starUnlockObject.SetActive(true);
 			RectTransform starRect = starUnlockObject.GetComponent<RectTransform>();
-			LeanTween.move(starRect,starRect.anchoredPosition + new Vector2(0,8),.5f).setLoopPingPong().setEase(LeanTweenType.easeInOutBounce);
+			if(_showingFirstTime)
+				LeanTween.move(starRect,starRect.anchoredPosition + new Vector2(0,8),.5f).setLoopPingPong().setEase(LeanTweenType.easeInOutBounce);
 		}else{
 			starUnlockObject.SetActive(false);
 		}

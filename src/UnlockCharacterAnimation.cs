@@ -180,9 +180,9 @@ public class UnlockCharacterAnimation : MonoBehaviour {
         if (skinObject != null)
         {
             Destroy(skinObject);
-            skinObject = Instantiate(Resources.Load("Skin_" + PlayerPrefsController.PlayerSelected), Vector3.zero, Quaternion.Euler(Vector3.zero)) as GameObject;
-            skinObject.transform.name = "SkinSelected";
         }
+        skinObject = Instantiate(Resources.Load("Skin_" + PlayerPrefsController.PlayerSelected), Vector3.zero, Quaternion.Euler(Vector3.zero)) as GameObject;
+        skinObject.transform.name = "SkinSelected";
 
         SkinPackage skin = skinObject.GetComponent<SkinPackage>();
 
