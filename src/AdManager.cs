@@ -49,7 +49,7 @@ public class AdManager : MonoBehaviour {
 		InterstitialCounterFlagMax = interstitialCountMax;
 		// Both arguments are ints, so Unity's integer overload is used and its upper bound is
 		// exclusive; the +1 makes max reachable. For example, 4 and 6 give 4, 5 or 6.
-		InterstitialCounter = (int)Random.Range(InterstitialCounterFlagMin,InterstitialCounterFlagMax + 1);
+		InterstitialCounter = Random.Range(InterstitialCounterFlagMin,InterstitialCounterFlagMax + 1);
 		
 		videoRewardList = new VideoRewardProvider[videoRewardInitialList.Length];
 		
@@ -120,11 +120,11 @@ public class AdManager : MonoBehaviour {
 		// actually shows an ad.
 		if (enableInterstitials){		
 			if(chartboostManager.CheckInterstitial()) {
-				InterstitialCounter = (int)Random.Range(InterstitialCounterFlagMin,InterstitialCounterFlagMax + 1);
+				InterstitialCounter = Random.Range(InterstitialCounterFlagMin,InterstitialCounterFlagMax + 1);
 				chartboostManager.ShowInterstitial();
 			}
 			else if (admobManager.CheckInterstitial()){
-				InterstitialCounter = (int)Random.Range(InterstitialCounterFlagMin,InterstitialCounterFlagMax + 1);
+				InterstitialCounter = Random.Range(InterstitialCounterFlagMin,InterstitialCounterFlagMax + 1);
 				admobManager.ShowInterstitial();
 			}
 		}

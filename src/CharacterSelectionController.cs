@@ -274,7 +274,7 @@ public class CharacterSelectionController : MonoBehaviour {
 			PlayerPrefsController.PlayerCrystals -= skinBehaviour.lockedAmount;
 			// Animates the crystal text from the old to the new balance over 0.75 s instead of
 			// jumping.
-			LeanTween.value(gameObject, (float)(_beforeCrystals), (float)(PlayerPrefsController.PlayerCrystals), 0.75f).setOnUpdate( (float val) => {
+			LeanTween.value(gameObject, _beforeCrystals, PlayerPrefsController.PlayerCrystals, 0.75f).setOnUpdate( (float val) => {
 				this.characterSelectionUI.textCrystals.text = val.ToString("###,###,##0");
 				} );
 		}

@@ -182,7 +182,7 @@ public class DynamicContent : MonoBehaviour {
 	{
 		bubbleObject = Instantiate (prefabBubbleRate) as GameObject;
 
-		Transform bubbleTransform = bubbleObject.GetComponent<Transform> () as Transform;
+		Transform bubbleTransform = bubbleObject.GetComponent<Transform> ();
 		// The bubble starts at 0.1 and grows to 1.4 over 0.35 s.
 		bubbleTransform.localScale = new Vector3 (0.1f, 0.1f, 0.1f);
 
@@ -242,7 +242,7 @@ public class DynamicContent : MonoBehaviour {
 			skinSelectedObject.transform.name = "SkinSelected";
 		}
 
-		SkinPackage skinPackage = skinSelectedObject.GetComponent<SkinPackage> () as SkinPackage;
+		SkinPackage skinPackage = skinSelectedObject.GetComponent<SkinPackage> ();
 
 		characterMesh = Instantiate (skinPackage.selectorObject, dynamicCharacterSelected.transform.position, dynamicCharacterSelected.transform.rotation) as GameObject;
 		characterMesh.transform.SetParent (dynamicCharacterSelected.transform);
@@ -270,7 +270,7 @@ public class DynamicContent : MonoBehaviour {
 		skinSelectedObject = Instantiate (Resources.Load ("Skin_" + UnlockingCharacter.ToString()), Vector3.zero, Quaternion.Euler (Vector3.zero)) as GameObject;
 		skinSelectedObject.transform.name = "SkinSelected";
 
-		SkinPackage skinPackage = skinSelectedObject.GetComponent<SkinPackage> () as SkinPackage;
+		SkinPackage skinPackage = skinSelectedObject.GetComponent<SkinPackage> ();
 
 		// UNLOCK STUFF
 		

@@ -25,7 +25,7 @@ public class FaderScenes : MonoBehaviour {
 
 	private void Awake() 
 	{
-		imageFade = gameObject.GetComponent<Image> () as Image;
+		imageFade = gameObject.GetComponent<Image> ();
 
 		FadeIn ();
 	}

@@ -109,7 +109,7 @@ public class GiftBehaviour : MonoBehaviour {
 		int reward = GameRules.RewardGiftBase + UnityEngine.Random.Range(0, GameRules.RewardGiftDecimalMultiplier + 1) * 10;
 		PlayerPrefsController.PlayerMoney += reward;
 		PlayerPrefsController.statsCoins += reward;
-		GameObject canvasObj = (Instantiate(Resources.Load("CanvasPrefabs/CanvasPayment"), Vector3.zero, Quaternion.Euler(new Vector3(0f, 0f, 0f))) as GameObject);
+		GameObject canvasObj = Instantiate(Resources.Load("CanvasPrefabs/CanvasPayment"), Vector3.zero, Quaternion.Euler(new Vector3(0f, 0f, 0f))) as GameObject;
 		CanvasPaymentScript canvasScript = canvasObj.GetComponent<CanvasPaymentScript>();
 		canvasScript.SetPaymentAmount(reward);
 	}
@@ -129,7 +129,7 @@ public class GiftBehaviour : MonoBehaviour {
 		float maxPositionValues = 1.5f;
 		for (int i = 0; i < this.amountCoins; i++) {
 			// Coins spawn only on the positive side of each axis, offset up to 1.5 units.
-			GameObject coinObj = (Instantiate(this.prefabCoin, this.myTransform.position + new Vector3(UnityEngine.Random.Range(0f, maxPositionValues), UnityEngine.Random.Range(0f, maxPositionValues), UnityEngine.Random.Range(0f, maxPositionValues)), this.prefabParticles.transform.rotation)) as GameObject;
+			GameObject coinObj = Instantiate(this.prefabCoin, this.myTransform.position + new Vector3(UnityEngine.Random.Range(0f, maxPositionValues), UnityEngine.Random.Range(0f, maxPositionValues), UnityEngine.Random.Range(0f, maxPositionValues)), this.prefabParticles.transform.rotation) as GameObject;
 			Rigidbody rigidbody = coinObj.GetComponent<Rigidbody>();
 			rigidbody.AddForce(new Vector3(UnityEngine.Random.Range(-range, range), UnityEngine.Random.Range(-range, range), UnityEngine.Random.Range(-range, range)));
 			rigidbody.AddTorque(new Vector3(UnityEngine.Random.Range(-torque, torque), UnityEngine.Random.Range(-torque, torque), UnityEngine.Random.Range(-torque, torque)));

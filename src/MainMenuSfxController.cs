@@ -13,7 +13,7 @@ public class MainMenuSfxController : MonoBehaviour {
 
 	void Awake()
 	{
-		audioSource = gameObject.GetComponent<AudioSource> () as AudioSource;
+		audioSource = gameObject.GetComponent<AudioSource> ();
 	}
 
 	/// <summary>

@@ -778,7 +778,7 @@ public class PlayerControl : MonoBehaviour
 		Destroy(myCollider);
 
 		//New box to colllide the street
-		BoxCollider dummyCollider = (BoxCollider)gameObject.AddComponent<BoxCollider>();
+		BoxCollider dummyCollider = gameObject.AddComponent<BoxCollider>();
 		dummyCollider.size = new Vector3(0.8f, 1.1f, 0.50f);
 		dummyCollider.center = new Vector3(0f, 0.6f, 0f);
 		dummyCollider.isTrigger = false;

@@ -10,7 +10,7 @@ public class RoadCollider : MonoBehaviour
     // METHODS
     void Awake()
     {
-        worldBuilder = GameObject.Find("GameController").GetComponent<WorldBuilder>() as WorldBuilder;
+        worldBuilder = GameObject.Find("GameController").GetComponent<WorldBuilder>();
     }
 
     void OnTriggerEnter(Collider col)

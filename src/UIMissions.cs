@@ -139,7 +139,7 @@ public class UIMissions : MonoBehaviour {
 			LeanTween.cancel(missionsTransform.gameObject);
 			// 70, 15.4 is the on-screen anchor position and 70, 79 in HideMission is the
 			// off-screen one. Both must change together if the layout moves.
-			LeanTween.move(missionsTransform, (Vector3) new Vector2(70, 15.4f), timeShow).setEase(leanUsedShow);
+			LeanTween.move(missionsTransform, new Vector2(70, 15.4f), timeShow).setEase(leanUsedShow);
 		}
 	}
 
@@ -148,7 +148,7 @@ public class UIMissions : MonoBehaviour {
 		isShown = false;
 
 		LeanTween.cancel(missionsTransform.gameObject);
-		LeanTween.move(missionsTransform, (Vector3) new Vector2(70, 79), timeHide).setEase(leanUsedHide);
+		LeanTween.move(missionsTransform, new Vector2(70, 79), timeHide).setEase(leanUsedHide);
 	}
 
 	void UpdateStatus()

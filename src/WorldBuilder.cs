@@ -220,7 +220,7 @@ public class WorldBuilder : MonoBehaviour {
 			createCurrentRandoms.Add(randomNumb);
 		}
 
-		int quarterForBlock = (int)(quantityPosibilities/4);
+		int quarterForBlock = quantityPosibilities/4;
 		for (int i = 0; i < createCurrentRandoms.Count; i++) 
 		{
 			int randomLeft = Random.Range(0, 2);
