@@ -27,8 +27,7 @@ public class AdmobManager : MonoBehaviour
 	}
 	
 	public bool CheckInterstitial() {
-		bool check = interstitialObject.IsLoaded();
-		return check;
+		return interstitialObject.IsLoaded();
 	}
 	
 	public void ShowInterstitial() {

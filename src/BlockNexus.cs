@@ -33,8 +33,7 @@ public class BlockNexus : MonoBehaviour
 	//Check if we are delivered or not
 	public bool IsDelivered()
 	{
-		bool delivered = blockBehaviour.IsNewspaperDelivered;
-		return delivered;
+		return blockBehaviour.IsNewspaperDelivered;
 	}
 	
 	

@@ -261,8 +261,7 @@ public class CharacterSelectionController : MonoBehaviour {
 		
 		this.sfxController.PlaySfx(2);
 		
-		GameObject tempPanel = this.characterSelectionUI.panelMain;
-		tempPanel.SetActive(false);
+		this.characterSelectionUI.panelMain.SetActive(false);
 		
 		Destroy(this.charasToSelect[previousSelected]);
 		Destroy(this.charaObject[previousSelected]);

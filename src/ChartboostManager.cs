@@ -16,7 +16,6 @@ public class ChartboostManager : MonoBehaviour {
 	}
 	
 	public bool CheckInterstitial() {
-		bool check = Chartboost.hasInterstitial(CBLocation.Default);
-		return check;
+		return Chartboost.hasInterstitial(CBLocation.Default);
 	}
 }

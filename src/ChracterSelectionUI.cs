@@ -470,7 +470,7 @@ public class ChracterSelectionUI : MonoBehaviour {
 			
 			// A character is selected when a forward ray from the camera, up to 30 units, hits its
 			// target; the collider name must parse as an int.
-			if(Physics.Raycast(cameraTransform.position - new Vector3(0, 0, 0), cameraTransform.forward, out hit, 30))
+			if(Physics.Raycast(cameraTransform.position, cameraTransform.forward, out hit, 30))
 			{
 				characterSelectionController.SelectChara(int.Parse(hit.transform.name));
 			}

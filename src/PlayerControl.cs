@@ -715,7 +715,7 @@ public class PlayerControl : MonoBehaviour
 		LeanTween.cancel(gameObject);
 
 		//Skate
-		Transform skateTransform = gameObject.transform.Find("Skate").transform;
+		Transform skateTransform = gameObject.transform.Find("Skate");
 		// Looked up by the child name "Skate"; renaming that child breaks this death.
 		skateTransform.SetParent(null);
 		
@@ -767,7 +767,7 @@ public class PlayerControl : MonoBehaviour
 		LeanTween.cancel(gameObject);
 
 		//Skate
-		Transform skateTransform = gameObject.transform.Find("Skate").transform;
+		Transform skateTransform = gameObject.transform.Find("Skate");
 		skateTransform.SetParent(null);
 		
 		//Destroy collider and rigidbody

@@ -199,7 +199,7 @@ public class SoundControl : MonoBehaviour
 		{
 			// Volume rises with happiness, e.g. with happiness 0.075 and threshold 0.15 the ratio
 			// is 0.5, giving 0.3 between 0.2 and 0.4; Mathf.Lerp clamps the ratio to 0..1.
-			timeAudioSource.volume = Mathf.Lerp(timeVolumeMinMax.x, timeVolumeMinMax.y, (((UIControl.SliderHappiness.value) / (timeToStartTicTac)) ));
+			timeAudioSource.volume = Mathf.Lerp(timeVolumeMinMax.x, timeVolumeMinMax.y, UIControl.SliderHappiness.value / timeToStartTicTac);
 		}
 
 
@@ -282,7 +282,6 @@ public class SoundControl : MonoBehaviour
 	
 	public bool IsTimePlaying()
 	{
-		bool isPlaying = timeAudioSource.isPlaying;
-		return isPlaying;
+		return timeAudioSource.isPlaying;
 	}
 }

@@ -164,7 +164,7 @@ public class TutorialScript : MonoBehaviour {
 	private void VanishHandLeft () {
 		LeanTween.value(this.transformHand.gameObject, this.handInitialColor, this.handVanishedColor, 0.4f).setOnUpdate(
 			val => {
-				this.imageHand.GetComponent<Image>().color = val;
+				this.imageHand.color = val;
 			}).setOnComplete(this.MovementLeft).setIgnoreTimeScale(true);
 	}
 	
@@ -183,7 +183,7 @@ public class TutorialScript : MonoBehaviour {
 	private void VanishHandRight () {
 		LeanTween.value(this.transformHand.gameObject, this.handInitialColor, this.handVanishedColor, 0.4f).setOnUpdate(
 			val => {
-				this.imageHand.GetComponent<Image>().color = val;
+				this.imageHand.color = val;
 			}).setOnComplete(this.MovementRight).setIgnoreTimeScale(true);
 	}
 

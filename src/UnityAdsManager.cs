@@ -32,10 +32,7 @@ public class UnityAdsManager : MonoBehaviour {
 	}
 	
 	public bool IsReady() {
-		bool ready = false;
-		ready = Advertisement.IsReady();
-
-		return ready;
+		return Advertisement.IsReady();
 	}
 
 

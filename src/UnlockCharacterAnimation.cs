@@ -184,8 +184,6 @@ public class UnlockCharacterAnimation : MonoBehaviour {
         skinObject = Instantiate(Resources.Load("Skin_" + PlayerPrefsController.PlayerSelected), Vector3.zero, Quaternion.Euler(Vector3.zero)) as GameObject;
         skinObject.transform.name = "SkinSelected";
 
-        SkinPackage skin = skinObject.GetComponent<SkinPackage>();
-
 
 		faderScenes.FadeOut (SceneLoad.Game);
 	}
