@@ -67,7 +67,7 @@ public class CoinsRainBehaviour : MonoBehaviour
 		}
 
 		//Spawn the payment text so it's last in hierarchy
-		GameObject textClockSpawned = Instantiate(Resources.Load("CanvasPrefabs/CanvasPayment"), Vector3.zero, Quaternion.Euler(new Vector3(0f, 0f, 0f))) as GameObject;
+		GameObject textClockSpawned = Instantiate(Resources.Load("CanvasPrefabs/CanvasPayment"), Vector3.zero, Quaternion.Euler(Vector3.zero)) as GameObject;
 		// The payment text shows GameRules.RewardVideo regardless of how many coins fall.
 		CanvasPaymentScript textClockScript = textClockSpawned.GetComponent<CanvasPaymentScript>();
 

@@ -109,7 +109,7 @@ public class GiftBehaviour : MonoBehaviour {
 		int reward = GameRules.RewardGiftBase + UnityEngine.Random.Range(0, GameRules.RewardGiftDecimalMultiplier + 1) * 10;
 		PlayerPrefsController.PlayerMoney += reward;
 		PlayerPrefsController.statsCoins += reward;
-		GameObject canvasObj = Instantiate(Resources.Load("CanvasPrefabs/CanvasPayment"), Vector3.zero, Quaternion.Euler(new Vector3(0f, 0f, 0f))) as GameObject;
+		GameObject canvasObj = Instantiate(Resources.Load("CanvasPrefabs/CanvasPayment"), Vector3.zero, Quaternion.Euler(Vector3.zero)) as GameObject;
 		CanvasPaymentScript canvasScript = canvasObj.GetComponent<CanvasPaymentScript>();
 		canvasScript.SetPaymentAmount(reward);
 	}

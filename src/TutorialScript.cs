@@ -207,7 +207,7 @@ public class TutorialScript : MonoBehaviour {
 		this.handHitObject.SetActive(true);
 		// Completing the ring restarts MovementTap, closing the loop.
 		LeanTween.scale(this.transformHandHit, new Vector3(1f, 1f, 1f), 0.5f).setOnComplete(this.MovementTap).setIgnoreTimeScale(true);
-		LeanTween.rotate(this.transformHand.gameObject, new Vector3(0f, 0f, 0f), 0.5f).setIgnoreTimeScale(true);
+		LeanTween.rotate(this.transformHand.gameObject, Vector3.zero, 0.5f).setIgnoreTimeScale(true);
 		TutorialScript.TutorialStepIndex = 3;
 	}
 
@@ -300,7 +300,7 @@ public class TutorialScript : MonoBehaviour {
 		this.transformHandHit.localScale = Vector3.zero;
 		this.handHitObject.SetActive(true);
 		LeanTween.scale(this.transformHandHit, new Vector3(1f, 1f, 1f), 0.5f).setOnComplete(this.HitCar).setIgnoreTimeScale(true);
-		LeanTween.rotate(this.transformHand.gameObject, new Vector3(0f, 0f, 0f), 0.5f).setIgnoreTimeScale(true);
+		LeanTween.rotate(this.transformHand.gameObject, Vector3.zero, 0.5f).setIgnoreTimeScale(true);
 		TutorialScript.TutorialStepIndex = 5;
 	}
 }

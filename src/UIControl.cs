@@ -261,7 +261,7 @@ public class UIControl : MonoBehaviour {
 			Transform playerTransform = GameObject.FindGameObjectWithTag("Player").GetComponent<Transform>();
 			// The gift box spawns 6 units above the player.
 			Instantiate(Resources.Load("Objects/BoxGift"),
-				playerTransform.position + Vector3.up*6, Quaternion.Euler(new Vector3(0,0,0)));
+				playerTransform.position + Vector3.up*6, Quaternion.Euler(Vector3.zero));
 		}
 	}
 	public void ButtonPressShowLeaderboard(){
@@ -294,7 +294,7 @@ public class UIControl : MonoBehaviour {
 			}
 		}
 
-		Vector2 positionTitle = new Vector2(0,0);
+		Vector2 positionTitle = Vector2.zero;
 		for(int i=0;i<eventsControl.screenAdditionShareTitle.height;i++){
 			for(int j=0;j<eventsControl.screenAdditionShareTitle.width;j++){
 				Color colorScreen = eventsControl.screenAdditionShareTitle.GetPixel(j,i)*eventsControl.screenAdditionShareTitle.GetPixel(j,i).a;

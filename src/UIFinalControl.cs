@@ -145,10 +145,10 @@ public class UIFinalControl : MonoBehaviour {
 		showStarUnlock = false;
 		
 		panelGeneral.anchoredPosition = new Vector3(0,-500);
-		LeanTween.move(panelGeneral,new Vector2(0,0),timeAtt).setEase(easeT);
+		LeanTween.move(panelGeneral,Vector2.zero,timeAtt).setEase(easeT);
 		
 		panelSquares.anchoredPosition3D = new Vector3(0,300,0);
-		LeanTween.move(panelSquares,new Vector2(0,0),timeBtn).setEase(easeT);
+		LeanTween.move(panelSquares,Vector2.zero,timeBtn).setEase(easeT);
 
 		if(EventsControl.PlayerSquares > 0 && PlayerPrefsController.PlayerHighscore < EventsControl.PlayerSquares){
 			PlayerPrefsController.PlayerHighscore = EventsControl.PlayerSquares;
