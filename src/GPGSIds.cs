@@ -2,7 +2,7 @@
 /// Achievement and leaderboard identifier strings for Google Play Games. Callers refer to these
 /// constant names, so renaming one breaks every reference.
 /// </summary>
-public static class GPGSlds
+public static class GPGSIds
 {
 	//achievement mapping
     public const string achievement_expanding_the_business = "ACHIEVEMENT_ID_PLACEHOLDER_EXPANDING_THE_BUSINESS";
