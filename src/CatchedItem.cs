@@ -9,7 +9,7 @@ public class CatchedItem : MonoBehaviour
     /// <summary>
     /// After being caught, the item drifts for 0.5 s and then tweens to its HUD corner.
     /// </summary>
-    private float timePocketFlag = 0;
+    private float timePocketCounter = 0;
     private float timePocket = 0.5f;
     private bool isGoingPocket = false;
 
@@ -42,9 +42,9 @@ public class CatchedItem : MonoBehaviour
             myTransform.Translate(transform.up * speedVertical * Time.deltaTime);
             myTransform.Translate(transform.forward * speedHorizontal * Time.deltaTime);
 
-            timePocketFlag = timePocketFlag + Time.deltaTime;
+            timePocketCounter = timePocketCounter + Time.deltaTime;
 
-            if (timePocketFlag >= timePocket)
+            if (timePocketCounter >= timePocket)
             {
                 isGoingPocket = true;
 

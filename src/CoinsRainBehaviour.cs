@@ -67,11 +67,11 @@ public class CoinsRainBehaviour : MonoBehaviour
 		}
 
 		//Spawn the payment text so it's last in hierarchy
-		GameObject textClockSpawned = Instantiate(Resources.Load("CanvasPrefabs/CanvasPayment"), Vector3.zero, Quaternion.Euler(Vector3.zero)) as GameObject;
+		GameObject textPaymentSpawned = Instantiate(Resources.Load("CanvasPrefabs/CanvasPayment"), Vector3.zero, Quaternion.Euler(Vector3.zero)) as GameObject;
 		// The payment text shows GameRules.RewardVideo regardless of how many coins fall.
-		CanvasPaymentScript textClockScript = textClockSpawned.GetComponent<CanvasPaymentScript>();
+		CanvasPaymentScript textPaymentScript = textPaymentSpawned.GetComponent<CanvasPaymentScript>();
 
-		textClockScript.SetPaymentAmount(GameRules.RewardVideo);
+		textPaymentScript.SetPaymentAmount(GameRules.RewardVideo);
 
 		coinsThrown = true;
 	}

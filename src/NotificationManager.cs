@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class NotificationManager
 {
-    static int notificationRemainderId = 14;
+    static int notificationReminderId = 14;
     static int notificationGiftId = 15;
     static int notificationRevenueId = 17;
 
@@ -13,7 +13,7 @@ public class NotificationManager
 
         // The same id is always used, so scheduling again replaces the earlier repeating reminder
         // rather than stacking a new one.
-        LocalNotification.SendRepeatingNotification(notificationRemainderId, timeToSend, timeToSend,
+        LocalNotification.SendRepeatingNotification(notificationReminderId, timeToSend, timeToSend,
             "Skaty News",
             PlayerPrefsController.languageManager.GetTextValue("Notification.Gift"),
             new Color32(27, 158, 179, 255), true, true, true, string.Empty);

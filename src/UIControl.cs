@@ -287,20 +287,20 @@ public class UIControl : MonoBehaviour {
 			for(int j=0;j<eventsControl.screenAdditionShareGPLogo.width;j++){
 				// Premultiplied "over" blend: out = overlay*a + screen*(1-a); e.g. a=0.25 keeps
 				// 75% of the screenshot pixel.
-				Color colorScreen = eventsControl.screenAdditionShareGPLogo.GetPixel(j,i)*eventsControl.screenAdditionShareGPLogo.GetPixel(j,i).a;
-				colorScreen.a = eventsControl.screenAdditionShareGPLogo.GetPixel(j,i).a;
-				Color colorGameScreenShot = eventsControl.ScreenModifiedImage.GetPixel(j+(int)positionLogo.x,i+(int)positionLogo.y)*(1-colorScreen.a);
-				eventsControl.ScreenModifiedImage.SetPixel(j+(int)positionLogo.x,i+(int)positionLogo.y,colorGameScreenShot + colorScreen);
+				Color colorAddition = eventsControl.screenAdditionShareGPLogo.GetPixel(j,i)*eventsControl.screenAdditionShareGPLogo.GetPixel(j,i).a;
+				colorAddition.a = eventsControl.screenAdditionShareGPLogo.GetPixel(j,i).a;
+				Color colorGameScreenShot = eventsControl.ScreenModifiedImage.GetPixel(j+(int)positionLogo.x,i+(int)positionLogo.y)*(1-colorAddition.a);
+				eventsControl.ScreenModifiedImage.SetPixel(j+(int)positionLogo.x,i+(int)positionLogo.y,colorGameScreenShot + colorAddition);
 			}
 		}
 
 		Vector2 positionTitle = Vector2.zero;
 		for(int i=0;i<eventsControl.screenAdditionShareTitle.height;i++){
 			for(int j=0;j<eventsControl.screenAdditionShareTitle.width;j++){
-				Color colorScreen = eventsControl.screenAdditionShareTitle.GetPixel(j,i)*eventsControl.screenAdditionShareTitle.GetPixel(j,i).a;
-				colorScreen.a = eventsControl.screenAdditionShareTitle.GetPixel(j,i).a;
-				Color colorGameScreenShot = eventsControl.ScreenModifiedImage.GetPixel(j+(int)positionTitle.x,i+(int)positionTitle.y)*(1-colorScreen.a);
-				eventsControl.ScreenModifiedImage.SetPixel(j+(int)positionTitle.x,i+(int)positionTitle.y,colorGameScreenShot + colorScreen);
+				Color colorAddition = eventsControl.screenAdditionShareTitle.GetPixel(j,i)*eventsControl.screenAdditionShareTitle.GetPixel(j,i).a;
+				colorAddition.a = eventsControl.screenAdditionShareTitle.GetPixel(j,i).a;
+				Color colorGameScreenShot = eventsControl.ScreenModifiedImage.GetPixel(j+(int)positionTitle.x,i+(int)positionTitle.y)*(1-colorAddition.a);
+				eventsControl.ScreenModifiedImage.SetPixel(j+(int)positionTitle.x,i+(int)positionTitle.y,colorGameScreenShot + colorAddition);
 			}
 		}
 		

@@ -162,9 +162,9 @@ public class WorldBuilder : MonoBehaviour {
 		Vector3 spawnPositionBlock = new Vector3(0, 0, actualBuilderPosition + skinPackage.SizeBlocks);
 		// The edge piece sits one block ahead of the builder position and is not parented to
 		// worldContainer.
-		int randomCorner = Random.Range(0, skinPackage.normalEdges.Length);
-		GameObject auxCornerNormal = Instantiate(skinPackage.normalEdges[randomCorner], spawnPositionBlock, Quaternion.Euler(Vector3.zero)) as GameObject;
-		EdgeBehaviour auxEdgeBehaviour = auxCornerNormal.GetComponent<EdgeBehaviour>();
+		int randomEdge = Random.Range(0, skinPackage.normalEdges.Length);
+		GameObject auxEdgeNormal = Instantiate(skinPackage.normalEdges[randomEdge], spawnPositionBlock, Quaternion.Euler(Vector3.zero)) as GameObject;
+		EdgeBehaviour auxEdgeBehaviour = auxEdgeNormal.GetComponent<EdgeBehaviour>();
 		auxEdgeBehaviour.PlayerControl = playerControl;
 		auxEdgeBehaviour.PlayerTransform = playerTransform;
 
