@@ -1,9 +1,9 @@
-// Issue 4: the character selection: carousel, swipe and selection, unlocking, earning a star, play,
+// The character selection: carousel, swipe and selection, unlocking, earning a star, play,
 // back and the store.
 using UnityEngine;
 using Xunit;
 
-public class Issue4Tests
+public class CharacterSelectionTests
 {
 	// A fresh save with these prefs, in the character selection through the main menu's button
 	static TestHost Selection(params string[] prefs)

@@ -1,8 +1,8 @@
-// Issue 11: the roster of 37 characters, covering every mission kind.
+// The roster of 37 characters, covering every mission kind.
 using UnityEngine;
 using Xunit;
 
-public class Issue11Tests
+public class RosterTests
 {
 	// Character 23 has the only door mission: a paper at a door counts, one at a window doesn't
 	[Fact]

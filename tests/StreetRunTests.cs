@@ -1,4 +1,4 @@
-// Issue 5: the street run, ridden from StreetScene as the player would: the street built ahead,
+// The street run, ridden from StreetScene as the player would: the street built ahead,
 // lanes, papers and deliveries, pickups and missions, the time bar, the deaths and the finish
 // screen, pause. Each run is a seeded street; no exception may reach the log.
 using System;
@@ -7,12 +7,12 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class Issue5Tests : IDisposable
+public class StreetRunTests : IDisposable
 {
 	readonly StringWriter log = new StringWriter();
 	readonly TextWriter console = Console.Error;
 
-	public Issue5Tests()
+	public StreetRunTests()
 	{
 		Console.SetError(log);
 	}

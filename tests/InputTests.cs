@@ -1,8 +1,8 @@
-// Issue 12: input as Unity's event system gives it: the fader's cover and the end of a pinch.
+// Input as Unity's event system gives it: the fader's cover and the end of a pinch.
 using UnityEngine;
 using Xunit;
 
-public class Issue12Tests
+public class InputTests
 {
 	[Fact]
 	public void ButtonsUnderTheFaderWaitForTheFadeIn()

@@ -1,11 +1,11 @@
-// Issue 2: the program starts: LoadingScene's services live on into MainScene, and a second run
+// The program starts: LoadingScene's services live on into MainScene, and a second run
 // finds what the first saved.
 using System;
 using System.IO;
 using UnityEngine;
 using Xunit;
 
-public class Issue2Tests
+public class StartTests
 {
 	[Fact]
 	public void StartOpensMainSceneKeepsTheServicesAndASecondRunReadsTheSave()

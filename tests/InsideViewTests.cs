@@ -1,9 +1,9 @@
-// Issue 8: the HQ office (InsideScene): title, camera, build menu, upgrades, crystals and the video.
+// The HQ office (InsideScene): title, camera, build menu, upgrades, crystals and the video.
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class Issue8Tests
+public class InsideViewTests
 {
 	// A fresh save with these prefs, in the office through the main menu's HQ button
 	static TestHost Office(params string[] prefs)

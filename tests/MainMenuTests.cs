@@ -1,10 +1,10 @@
-// Issue 3: the main menu: its street, buttons and music, Google Play, language and rate.
+// The main menu: its street, buttons and music, Google Play, language and rate.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class Issue3Tests
+public class MainMenuTests
 {
 	static readonly string[] AllUnlocked = { "characterThemes_1", "1", "characterThemes_2", "1", "characterThemes_3", "1" };
 

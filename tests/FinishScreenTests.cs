@@ -1,4 +1,4 @@
-// Issue 6: the finish screen's rewards: gift, rewarded video, interstitial, unlocking with money and
+// The finish screen's rewards: gift, rewarded video, interstitial, unlocking with money and
 // sharing the picture, each from the end of a run in StreetScene.
 using System;
 using System.Buffers.Binary;
@@ -9,7 +9,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class Issue6Tests
+public class FinishScreenTests
 {
 	const string Play = "press MainMenuUI.ButtonPlay";
 	const string Restart = "press UIControl.ButtonPressRestart";

@@ -1,8 +1,8 @@
-// Issue 7: the tutorial on the first run of a fresh save.
+// The tutorial on the first run of a fresh save.
 using UnityEngine;
 using Xunit;
 
-public class Issue7Tests
+public class TutorialTests
 {
 	// A fresh save, in the street through the main menu's play button, before the first step shows
 	static TestHost FirstRun()
